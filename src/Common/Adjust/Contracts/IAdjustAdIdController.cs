@@ -1,0 +1,9 @@
+namespace Common.Adjust.Contracts
+{
+    using UniRx;
+    
+    public interface IAdjustAdIdController
+    {
+        ReactiveProperty<string> AdjustAdid { get; }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Common.Component
+{
+    public class FpsScript : MonoBehaviour
+    {
+        private void Start()
+        {
+            Application.targetFrameRate = 60;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Component.InfiniteRxScrollList.Scripts.Entities
+{
+    public interface ICopyable<T>
+    {
+        T Copy();
+    }
+}

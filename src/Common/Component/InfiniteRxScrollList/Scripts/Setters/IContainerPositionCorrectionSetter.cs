@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Common.Component.InfiniteRxScrollList.Scripts.Setters
+{
+    public interface IContainerPositionCorrectionSetter
+    {
+        void SetCorrection(Vector3 correction);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Component.InfiniteRxScrollList.Scripts.Setters
+{
+    public interface IResetListSetter
+    {
+        void ResetList();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Component.InfiniteRxScrollList.Scripts.Setters
+{
+    public interface IWantRefreshGraphicalItemSetter<T>
+    {
+        void TryRefresh(T item);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
+{
+    public interface IDepoppedFirstSetter<T>
+    {
+        void NotifyFirstDepopped(T popable);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
+{
+    public interface IElementsPopulatedAndRefilledSetter
+    {
+        void SetPopulatedAndRefilled();
+    }
+}

@@ -1,0 +1,184 @@
+using System;
+using Common.Component.InfiniteRxScrollList.Scripts.Entities;
+using UniRx;
+using UnityEngine;
+using Zenject;
+
+namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
+{
+    public class LimitContainerBetweenFirstAndLastItemVerticallyWithElasticityTopDownStream<T>
+        : ILimitContainerBetweenFirstAndLastItemVerticallyWithElasticityTopDownStream
+        where T : IPopable
+    {
+         private const float ELASTICITY_DEFAULT_VALUE = 60f;
+        private const float EPSILON = 0.001f;
+
+        private IObservable<Vector3> stream;
+
+        [Inject]
+        private IPoppedFirstStream<T> poppedFirstStream;
+        [Inject]
+        private IPoppedLastStream<T> poppedLastStream;
+
+        [Inject]
+        private IDepoppedFirstStream<T> depoppedFirstStream;
+        [Inject]
+        private IDepoppedLastStream<T> depoppedLastStream;
+
+        [Inject]
+        private IClampContainerPositionMovementWithMinElementSizeStream containerPositionStream;
+
+        [Inject(Id = "InfiniteRxScrollList/Mask")]
+        private RectTransform rectMaskTransform;
+
+        [Inject(Id = "InfiniteRxScrollList/Container")]
+        private RectTransform rectContainerTransform;
+
+        public IDisposable Subscribe(IObserver<Vector3> observer)
+        {
+            if (stream == null)
+                stream = poppedFirstStream
+                    .Merge(depoppedFirstStream
+                        .Select(_ => default(T)))
+                    .StartWith(default(T))
+                    .CombineLatest(poppedLastStream
+                            .Merge(depoppedLastStream
+                                .Select(_ => default(T)))
+                            .StartWith(default(T)),
+                        containerPositionStream,
+                        ClampContainerPositionAlongFirstAndLastItems)
+                    .Merge(poppedFirstStream
+                        .Merge(depoppedFirstStream
+                            .Select(_ => default(T)))
+                        .StartWith(default(T))
+                        .CombineLatest(poppedLastStream
+                                .Merge(depoppedLastStream
+                                    .Select(_ => default(T)))
+                                .StartWith(default(T)),
+                            Observable.EveryUpdate().AsUnitObservable(),
+                            ReturnWithElasticity)
+                        .Where(_ => !Input.GetMouseButton(0)))
+                    .Where(pos => pos != null)
+                    .Select(pos => pos.Value);
+
+            return stream.Subscribe(observer);
+        }
+
+        private Vector3? ReturnWithElasticity(T first, T last, Unit unit)
+        {
+            if (first != null && first.IsFirst)
+            {
+                var firstRectTransformMaxPointPosition = first.RectTransform.TransformPoint(first.RectTransform.rect.max);
+                var maskRetTransformMaxPointPosition = rectMaskTransform.TransformPoint(rectMaskTransform.rect.max);
+
+                if (firstRectTransformMaxPointPosition.y < maskRetTransformMaxPointPosition.y)
+                {
+                    var coords = (maskRetTransformMaxPointPosition - firstRectTransformMaxPointPosition);
+                    var maxPositiveClampedElasticity = rectMaskTransform
+                        .TransformVector(0, ELASTICITY_DEFAULT_VALUE, 0)
+                        .y;
+
+                    var clampedCoords = Mathf.Clamp(coords.y, -maxPositiveClampedElasticity, maxPositiveClampedElasticity);
+
+                    return new Vector3(
+                        rectContainerTransform.position.x, 
+                        rectContainerTransform.position.y + clampedCoords, 
+                        rectContainerTransform.position.z);
+                }
+
+                if (Math.Abs(firstRectTransformMaxPointPosition.y - maskRetTransformMaxPointPosition.y) < EPSILON && last != null &&
+                    last.IsLast)
+                {
+                    return null;
+                }
+            }
+
+            if (last != null && last.IsLast)
+            {
+                var lastRectTransformMinPointPosition = last.RectTransform.TransformPoint(last.RectTransform.rect.min);
+                var maskRetTransformMinPointPosition = rectMaskTransform.TransformPoint(rectMaskTransform.rect.min);
+
+                if (lastRectTransformMinPointPosition.y > maskRetTransformMinPointPosition.y)
+                {
+                    var coords = (maskRetTransformMinPointPosition - lastRectTransformMinPointPosition);
+                    var maxPositiveClampedElasticity = rectMaskTransform
+                        .TransformVector(0, ELASTICITY_DEFAULT_VALUE, 0).y;
+
+                    var clampedCoords = Mathf.Clamp(coords.y, -maxPositiveClampedElasticity, maxPositiveClampedElasticity);
+
+                    return new Vector3(
+                        rectContainerTransform.position.x, 
+                        rectContainerTransform.position.y + clampedCoords, 
+                        rectContainerTransform.position.z);
+                }
+            }
+
+            return null;
+        }
+
+        private Vector3? ClampContainerPositionAlongFirstAndLastItems(T first, T last, Vector3 wishedPosition)
+        {
+            if (first != null && first.IsFirst)
+            {
+                var firstRectTransformMaxPointPosition =
+                    first.RectTransform.TransformPoint(first.RectTransform.rect.max);
+                var simulatedFirstRectTransformMaxPointPosition =
+                    firstRectTransformMaxPointPosition + wishedPosition - rectContainerTransform.position;
+                var maskRetTransformMaxPointPosition =
+                    rectMaskTransform.TransformPoint(rectMaskTransform.rect.max);
+
+                if (simulatedFirstRectTransformMaxPointPosition.y < maskRetTransformMaxPointPosition.y)
+                {
+                    if (Input.GetMouseButton(0))
+                        return new Vector3(
+                            wishedPosition.x,
+                            rectContainerTransform.position.y + maskRetTransformMaxPointPosition.y -
+                            firstRectTransformMaxPointPosition.y +
+                            (float) Math.Tanh(simulatedFirstRectTransformMaxPointPosition.y -
+                                              maskRetTransformMaxPointPosition.y),
+                            wishedPosition.z);
+
+                    return new Vector3(wishedPosition.x,
+                        rectContainerTransform.position.y + maskRetTransformMaxPointPosition.y -
+                         firstRectTransformMaxPointPosition.y,
+                        wishedPosition.z);
+                }
+
+                if (Math.Abs(firstRectTransformMaxPointPosition.y - maskRetTransformMaxPointPosition.y) < EPSILON &&
+                    last != null && last.IsLast)
+                {
+                    return null;
+                }
+
+            }
+
+            if (last != null && last.IsLast)
+            {
+                var lastRectTransformMinPointPosition =
+                    last.RectTransform.TransformPoint(last.RectTransform.rect.min);
+                var simulatedLastRectTransformMinPointPosition =
+                    lastRectTransformMinPointPosition + wishedPosition - rectContainerTransform.position;
+                var maskRetTransformMinPointPosition =
+                    rectMaskTransform.TransformPoint(rectMaskTransform.rect.min);
+
+                if (simulatedLastRectTransformMinPointPosition.y > maskRetTransformMinPointPosition.y)
+                {
+                    if (Input.GetMouseButton(0))
+                        return new Vector3(wishedPosition.x,
+                            rectContainerTransform.position.y + maskRetTransformMinPointPosition.y -
+                            lastRectTransformMinPointPosition.y +
+                            (float) Math.Tanh(simulatedLastRectTransformMinPointPosition.y -
+                                              maskRetTransformMinPointPosition.y),
+                            wishedPosition.z);
+
+                    return new Vector3(wishedPosition.x,
+                        rectContainerTransform.position.y + maskRetTransformMinPointPosition.y -
+                        lastRectTransformMinPointPosition.y,
+                        wishedPosition.z);
+                }
+            }
+
+            return wishedPosition;
+        }
+    }
+}

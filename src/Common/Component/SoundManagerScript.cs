@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Common.Component
+{
+    public class SoundManagerScript : MonoBehaviour
+    {
+        public SoundButtonBind[] SfxBindings;
+    }
+}

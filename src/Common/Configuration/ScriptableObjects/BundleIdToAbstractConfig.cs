@@ -1,0 +1,11 @@
+using System;
+
+namespace Common.Configuration.ScriptableObjects
+{
+    [Serializable]
+    public struct BundleIdToAbstractConfig
+    {
+        public string                     bundleID;
+        public AbstractConfigScriptableObject config;
+    }
+}

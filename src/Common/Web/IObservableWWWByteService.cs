@@ -1,0 +1,9 @@
+using UniRx;
+
+namespace Common.Web
+{
+    public interface IObservableWWWByteService
+    {
+        IObservable<byte[]> Get(string url);
+    }
+}

@@ -1,0 +1,9 @@
+using UniRx;
+
+namespace Common.Web
+{
+    public interface IObservableWWWService
+    {
+        IObservable<string> Get(string url);
+    }
+}

@@ -1,0 +1,10 @@
+using Configuration.Services;
+using UniRx;
+
+namespace Configuration.Controllers
+{
+    public interface IConfigurationController
+    {
+        IReactiveProperty<IConfigurationService> ConfigurationService { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ElveMex.Scripts.Ad.Model
+{
+    public enum RewardedAdSourceType
+    {
+        InGameHint,
+        ReplayLevel
+    }
+}

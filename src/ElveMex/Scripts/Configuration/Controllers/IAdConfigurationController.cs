@@ -1,0 +1,7 @@
+namespace ElveMex.Scripts.Configuration.Controllers
+{
+    public interface IAdConfigurationController
+    {
+        bool BannerEnabled { get; }
+    }
+}

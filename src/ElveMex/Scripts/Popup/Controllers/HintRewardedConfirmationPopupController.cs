@@ -1,0 +1,22 @@
+using ElveMex.Scripts.Popup.Models;
+using Popups.Controllers;
+
+namespace ElveMex.Scripts.Popup.Controllers {
+  public class HintRewardedConfirmationPopupController : AbstractTextPopupController<HintRewardedConfirmationPopup> {
+    protected override float GetContentHeight() {
+      return 100;
+    }
+
+    protected override string GetTitle() {
+      return Localization.Get("Hint_RewardedConfirmation_Title", "***TITLE***");
+    }
+
+    protected override string GetTitle2() {
+      return Localization.Get("Hint_RewardedConfirmation_Title2", string.Empty);
+    }
+
+    protected override string GetMessage() {
+      return Localization.Get("Hint_RewardedConfirmation_Message", "***Message***");
+    }
+  }
+}

@@ -1,0 +1,22 @@
+using ElveMex.Scripts.Popup.Models;
+using Popups.Controllers;
+
+namespace ElveMex.Scripts.Popup.Controllers {
+  public class HintRewardedSkippedPopupController : AbstractTextPopupController<HintRewardedSkippedPopup> {
+    protected override float GetContentHeight() {
+      return 100;
+    }
+
+    protected override string GetTitle() {
+      return Localization.Get("Hint_RewardedSkipped_Title", "***TITLE***");
+    }
+
+    protected override string GetTitle2() {
+      return Localization.Get("Hint_RewardedSkipped_Title2", string.Empty);
+    }
+
+    protected override string GetMessage() {
+      return Localization.Get("Hint_RewardedSkipped_Message", "***Message***");
+    }
+  }
+}

@@ -1,0 +1,32 @@
+using Common.Component;
+using ElveMex.Scripts.Popup.Models;
+using Popups.Controllers;
+using UnityEngine;
+using User.Controllers;
+using Zenject;
+
+namespace ElveMex.Scripts.Popup.Controllers {
+  public class OptionPopupController : AbstractContentPopupController<OptionPopupContent> {
+    [Inject(Id = "Option/Content")]
+    private RectTransform content;
+
+    [Inject]
+    private IUserAccountAndPreferencesController userAccountAndPreferencesController;
+
+    [Inject(Id = "Options/MusicToggle")]
+    private ToggleButtonScript optionsMenuMusicToggle;
+
+    [Inject(Id = "Options/SfxToggle")]
+    private ToggleButtonScript optionsMenuSfxToggle;
+
+    protected override RectTransform GetContent() {
+      optionsMenuMusicToggle.SetNewStatus(userAccountAndPreferencesController.MusicEnabled.Value.Enabled);
+      optionsMenuSfxToggle.SetNewStatus(userAccountAndPreferencesController.SoundEffectsEnabled.Value.Enabled);
+      return content;
+    }
+
+    protected override string GetTitle() {
+      return Localization.Get("Options_Title");
+    }
+  }
+}

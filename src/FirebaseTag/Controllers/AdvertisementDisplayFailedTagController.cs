@@ -1,0 +1,45 @@
+using Common.Zenject;
+using Firebase.Analytics;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Banner;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Interstitial;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Rewarded;
+using PluginsAdditions.AdinCubeAdditions.Rx.Entities;
+using PluginsAdditions.AdinCubeAdditions.Rx.Helper;
+using Transitions.Streams;
+using UniRx;
+using UnityEngine;
+using Zenject;
+
+namespace FirebaseTag.Controllers
+{
+    public class AdvertisementDisplayFailedTagController<TSourceInfo> : AbstractController
+    {
+        [Inject]
+        private IAdinCubeBannerErrorStream adinCubeBannerErrorStream;
+        [Inject]
+        private IAdinCubeInterstitialErrorStream adinCubeInterstitialErrorStream;
+        [Inject]
+        private IAdinCubeRewardedResultStream<TSourceInfo> adinCubeRewardedResultStream;
+        [Inject]
+        private ICurrentGameStateStream currentMenuStateStream;
+        [Inject]
+        private IGetFirebaseRewardedTagInfoForAdService<TSourceInfo> getFirebaseRewardedTagInfoForAdService;
+
+        protected override void InitializeController()
+        {
+            if (Application.isEditor)
+            {
+                return;
+            }
+            adinCubeRewardedResultStream.Where(result => result.ResultType == AdinCubeRewardedResultType.Error)
+                .WithLatestFrom(currentMenuStateStream, (infos, menuState) => new Parameter[]
+                {
+                    new Parameter("ad_type", AdHelper.GetParameterString(AdType.RewardedVideo)),
+                    new Parameter("post_screen", string.Empty),
+                    new Parameter("video_type", getFirebaseRewardedTagInfoForAdService.GetRewardedVideoTagFromSourceType(infos.SourceInfo)),
+                    new Parameter("ad_network", AdHelper.GetLastNetwork(AdType.RewardedVideo)),
+                }).Subscribe(parameters => FirebaseAnalytics.LogEvent("advertisement_display_failed", parameters))
+                .AddTo(Disposable);
+        }
+    }
+}

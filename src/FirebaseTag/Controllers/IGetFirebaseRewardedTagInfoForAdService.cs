@@ -1,0 +1,7 @@
+namespace FirebaseTag.Controllers
+{
+    public interface IGetFirebaseRewardedTagInfoForAdService<TSourceInfo>
+    {
+        string GetRewardedVideoTagFromSourceType(TSourceInfo sourceInfo);
+    }
+}

@@ -1,0 +1,13 @@
+/*
+ * Declares an attribute type with no members, arguments or usage restrictions.
+ */
+using System;
+using UnityEngine;
+using UnityEngine.Rendering;
+
+namespace PELNOVAN.GeneratedParameterManipulation
+{
+    public class NVClickableFloatAttribute : Attribute
+    {
+    }
+}

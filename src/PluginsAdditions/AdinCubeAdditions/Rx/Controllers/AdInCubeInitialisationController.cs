@@ -1,0 +1,119 @@
+using System;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Interstitial;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.ToImplement;
+using PluginsAdditions.AdinCubeAdditions.Rx.Entities;
+using PluginsAdditions.AdinCubeAdditions.Signals;
+using UniRx;
+using UnityEngine;
+using Zenject;
+
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Controllers
+{
+    // ReSharper disable once ClassNeverInstantiated.Global
+    public class AdInCubeInitialisationController : IInitializable, IDisposable, IAdinCubeInitializedStream
+    {
+        [Inject] private IAdinCubeiOSKeyStream adinCubeiOsKeyStream;
+
+        [Inject] private IAdinCubeAndroidKeyStream adinCubeAndroidKeyStream;
+
+        [Inject] private IAdinCubeUserConsentActionStream adinCubeUserConsentActionStream;
+
+        [Inject] private IObservable<WantToInitializeAdinCubeInfo> adInCubeWantToInitializeStream;
+
+        [Inject] private IAdinCubeInterstitialErrorStream adinCubeInterstitialErrorStream;
+
+
+        #region Private values
+
+        private readonly CompositeDisposable disposable = new CompositeDisposable();
+        private readonly BehaviorSubject<bool> adInCubeInitializedSubject = new BehaviorSubject<bool>(false);
+
+        #endregion
+
+        public void Initialize()
+        {
+            adInCubeWantToInitializeStream
+                .Select(
+                    __ => Observable.CombineLatest(
+                            Observable.CombineLatest(
+                                    adinCubeAndroidKeyStream,
+                                    adinCubeiOsKeyStream,
+                                    (androidKey, iosKey) =>
+                                    {
+                                        AdinCube.SetAndroidAppKey(androidKey);
+                                        AdinCube.SetIOSAppKey(iosKey);
+                                        return Unit.Default;
+                                    }),
+                            adinCubeUserConsentActionStream,
+                            (_, consentAction) =>
+                            {
+                                switch (consentAction)
+                                {
+                                    case AdinCubeConsentAction.Accept:
+                                        AdinCube.UserConsent.SetAccepted();
+                                        break;
+                                    case AdinCubeConsentAction.Decline:
+                                        AdinCube.UserConsent.SetDeclined();
+                                        break;
+                                    case AdinCubeConsentAction.Ask:
+                                        AdinCube.UserConsent.Ask();
+                                        break;
+                                    default:
+                                        throw new Exception("AdinCubeConsentAction not recognised !");
+                                }
+
+                                Observable
+                                    .Merge(
+                                        Observable
+                                            .EveryUpdate()
+                                            .Select(___ => Application.internetReachability !=
+                                                           NetworkReachability.NotReachable)
+                                            .DistinctUntilChanged(),
+                                        adinCubeInterstitialErrorStream
+                                            .Delay(TimeSpan.FromSeconds(2))
+                                            .Select(___ => true)
+                                    )
+                                    .Subscribe(reachable =>
+                                    {
+                                        if (reachable)
+                                        {
+                                            AdinCube.Interstitial.Init();
+                                        }
+                                    })
+                                    .AddTo(disposable);
+
+                                adInCubeInitializedSubject.OnNext(true);
+
+                                return Unit.Default;
+                            })
+                )
+                .Switch()
+                .Subscribe()
+                .AddTo(disposable);
+        }
+
+        public void Dispose()
+        {
+            if (disposable == null)
+            {
+                return;
+            }
+
+            disposable.Dispose();
+            adInCubeInitializedSubject.Dispose();
+        }
+
+        public IDisposable Subscribe(IObserver<Unit> observer) =>
+            adInCubeInitializedSubject
+                .Where(initialized => initialized == true)
+                .AsUnitObservable()
+                .Subscribe(observer);
+
+        public IDisposable Subscribe(IObserver<AdinCubeInitializedInfo> observer) =>
+            adInCubeInitializedSubject
+                .Where(initialized => initialized == true)
+                .Select(_ => new AdinCubeInitializedInfo())
+                .Subscribe(observer);
+    }
+}

@@ -1,0 +1,8 @@
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Entities
+{
+    public enum AdinCubeInterstitialResultType
+    {
+        Completed,
+        Error
+    }
+}

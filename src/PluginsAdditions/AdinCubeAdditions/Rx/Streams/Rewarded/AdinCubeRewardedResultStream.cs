@@ -1,0 +1,65 @@
+using System;
+using JetBrains.Annotations;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Rewarded;
+using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.ToImplement;
+using PluginsAdditions.AdinCubeAdditions.Rx.Entities;
+using UniRx;
+using UnityEngine;
+using Zenject;
+
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Streams.Rewarded
+{
+	[UsedImplicitly]
+	public class AdinCubeRewardedResultStream<TSourceInfo> : IAdinCubeRewardedResultStream<TSourceInfo>
+	{
+		private IObservable<AdinCubeRewardedResult<TSourceInfo>> stream;
+
+		[Inject]
+		private readonly IAdinCubeRewardedCompletedStream rewardedCompletedStream;
+
+		[Inject]
+		private readonly IAdinCubeRewardedErrorStream rewardedErrorStream;
+
+		[Inject]
+		private readonly IAdinCubeRewardedHiddenStream rewardedHiddenStream;
+
+		[Inject]
+		private readonly IWantToShowRewardedStream<TSourceInfo> wantToShowRewardedStream;
+
+		public IDisposable Subscribe(IObserver<AdinCubeRewardedResult<TSourceInfo>> observer)
+		{
+			if (this.stream == null)
+			{
+				IConnectableObservable<AdinCubeRewardedResult<TSourceInfo>> publish = Observable.Publish<AdinCubeRewardedResult<TSourceInfo>>(Observable.Switch<AdinCubeRewardedResult<TSourceInfo>>(Observable.Select<TSourceInfo, IObservable<AdinCubeRewardedResult<TSourceInfo>>>((IObservable<TSourceInfo>)this.wantToShowRewardedStream, (Func<TSourceInfo, IObservable<AdinCubeRewardedResult<TSourceInfo>>>)((TSourceInfo sourceInfo) => (Application.internetReachability == NetworkReachability.NotReachable) ? Observable.Delay<AdinCubeRewardedResult<TSourceInfo>>(Observable.Return<AdinCubeRewardedResult<TSourceInfo>>(new AdinCubeRewardedResult<TSourceInfo>
+				{
+					ResultType = AdinCubeRewardedResultType.Error,
+					SourceInfo = sourceInfo
+				}), TimeSpan.FromSeconds(1.0)) : Observable.First<AdinCubeRewardedResult<TSourceInfo>>(Observable.Merge<AdinCubeRewardedResult<TSourceInfo>>(new IObservable<AdinCubeRewardedResult<TSourceInfo>>[3]
+				{
+					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>((IObservable<Unit>)this.rewardedCompletedStream, (Func<Unit, AdinCubeRewardedResult<TSourceInfo>>)((Unit _) => new AdinCubeRewardedResult<TSourceInfo>
+					{
+						ResultType = AdinCubeRewardedResultType.Completed,
+						SourceInfo = sourceInfo
+					})),
+					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(Observable.AsUnitObservable<string>((IObservable<string>)this.rewardedErrorStream), (Func<Unit, AdinCubeRewardedResult<TSourceInfo>>)((Unit _) => new AdinCubeRewardedResult<TSourceInfo>
+					{
+						ResultType = AdinCubeRewardedResultType.Error,
+						SourceInfo = sourceInfo
+					})),
+					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(Observable.Delay<Unit>((IObservable<Unit>)this.rewardedHiddenStream, TimeSpan.FromSeconds(2.0)), (Func<Unit, AdinCubeRewardedResult<TSourceInfo>>)((Unit _) => new AdinCubeRewardedResult<TSourceInfo>
+					{
+						ResultType = AdinCubeRewardedResultType.Skipped,
+						SourceInfo = sourceInfo
+					}))
+				}))))));
+				CompositeDisposable compositeDisposable = new CompositeDisposable();
+				compositeDisposable.Add(publish.Subscribe(observer));
+				CompositeDisposable disposable = compositeDisposable;
+				this.stream = publish;
+				disposable.Add(publish.Connect());
+				return disposable;
+			}
+			return this.stream.Subscribe(observer);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UniRx;
+
+namespace Popups.Controllers
+{
+    public interface IPopupOpenController
+    {
+        IReactiveProperty<bool> AnyPopupOpen { get; }
+    }
+}

@@ -1,0 +1,29 @@
+using Common.Zenject;
+using Newtonsoft.Json;
+using User.Models;
+using User.Streams;
+using Zenject;
+
+using IoService = Common.IO.IIoService;
+
+namespace User.Controllers
+{
+    public class UserSaveDataController<TLevelSaveData> : AbstractController
+    {
+        [Inject] private IUserSaveDataToSaveStream<TLevelSaveData> userSaveDataToSaveStream;
+        [Inject] private IoService ioService;
+
+        protected override void InitializeController()
+        {
+            userSaveDataToSaveStream.Do(saveData =>
+            {
+                SaveFile(saveData);
+            }).Subscribe().AddTo(Disposable);
+        }
+        
+        private void SaveFile(UserSaveData<TLevelSaveData> saveData)
+        {
+            ioService.WriteDataToFile(JsonConvert.SerializeObject(saveData), ConfigPaths.UserSaveDataPath());
+        }
+    }
+}
