@@ -3,6 +3,7 @@
  * min and max components; the defaults turn only around Y, from 0 to 360 degrees.
  */
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 public class CFX_Demo_RandomDir : MonoBehaviour
 {

@@ -3,6 +3,7 @@
  * optionally adding gravity.
  */
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 public class CFX_Demo_RandomDirectionTranslate : MonoBehaviour
 {

@@ -3,6 +3,7 @@
  * change, then moves it each frame along axis in its own space.
  */
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 public class CFX_Demo_Translate : MonoBehaviour
 {

@@ -4,12 +4,12 @@ namespace Common.Optional
 {
     public static class Optionals
     {
-        public static Optional<T> OfNullable<T>(T val)
+        public static Optional<T> OfNullable<T>(this T val)
         {
             return new Optional<T>(val, !Equals(val, default(T)));
         }
         
-        public static Optional<T> Of<T>(T val)
+        public static Optional<T> Of<T>(this T val)
         {
             if (Equals(val,null))
             {

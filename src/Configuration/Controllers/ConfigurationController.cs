@@ -35,7 +35,7 @@ namespace Configuration.Controllers
 
         }
 
-        public IDisposable Subscribe(UniRx.IObserver<IConfigurationService> observer)
+        public IDisposable Subscribe(IObserver<IConfigurationService> observer)
         {
             return fetched ? ConfigurationService.Subscribe(observer) : ConfigurationService.Skip(1).Subscribe(observer);
         }

@@ -1,7 +1,6 @@
 using Common.Web;
 using Common.Zenject;
 using Configuration.Models;
-using LumenWorks.Framework.IO.Csv;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using UniRx;

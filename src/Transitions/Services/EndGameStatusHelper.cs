@@ -4,7 +4,7 @@ namespace Transitions.Services
 {
     public static class EndGameStatusHelper
     {
-        public static bool IsWinningStatus(UserLevelStatus status)
+        public static bool IsWinningStatus(this UserLevelStatus status)
         {
             switch (status)
             {
@@ -18,7 +18,7 @@ namespace Transitions.Services
             }
         }
 
-        public static int GetStarCount(UserLevelStatus status)
+        public static int GetStarCount(this UserLevelStatus status)
         {
             switch (status)
             {
@@ -34,7 +34,7 @@ namespace Transitions.Services
             }
         }
 
-        public static int GetCupCount(UserLevelStatus status)
+        public static int GetCupCount(this UserLevelStatus status)
         {
             switch (status)
             {

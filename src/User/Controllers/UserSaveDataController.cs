@@ -1,5 +1,6 @@
 using Common.Zenject;
 using Newtonsoft.Json;
+using UniRx;
 using User.Models;
 using User.Streams;
 using Zenject;

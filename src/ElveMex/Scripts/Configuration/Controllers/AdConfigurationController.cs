@@ -2,11 +2,6 @@ using Configuration.Controllers;
 
 namespace ElveMex.Scripts.Configuration.Controllers
 {
-    public interface IAdConfigurationController
-    {
-        bool BannerEnabled { get; }
-    }
-    
     public class AdConfigurationController : IAdConfigurationController
     {
         [Zenject.Inject] private IConfigurationController configurationController;

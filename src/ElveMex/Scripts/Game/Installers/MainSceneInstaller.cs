@@ -12,7 +12,6 @@ using ElveMex.Scripts.Configuration;
 using ElveMex.Scripts.Game.Models;
 using ElveMex.Scripts.Popup;
 using ElveMex.Scripts.UserPreferences.Installers;
-using ElveMex.Scripts.UserPreferences.Model;
 using FirebaseTag.Installers;
 using Localization.Contracts;
 using PluginsAdditions.AdinCubeAdditions.Rx.Installers;
@@ -43,6 +42,7 @@ namespace ElveMex.Scripts.Game.Installers
             Container.BindInstance(CategoryConfiguration);
             
             AdinCubeRxInstaller<RewardedAdSourceType>.Install(Container);
+            LocalizationInstaller.Install(Container);
             AdjustInstaller.Install(Container);
             AdInstaller.Install(Container);
             UserInstaller<LevelConfigData, float, float>.Install(Container);

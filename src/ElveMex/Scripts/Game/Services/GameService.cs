@@ -3,7 +3,6 @@ using ElveMex.Scripts.Game.Models;
 using Configuration.Models;
 using Common.Zenject;
 using Common.Reactive;
-using Common.Extensions;
 using Transitions.Models;
 using Transitions.Services;
 using Transitions.Streams;

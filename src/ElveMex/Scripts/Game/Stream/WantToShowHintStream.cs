@@ -15,7 +15,7 @@ namespace ElveMex.Scripts.Game.Stream
         {
             return hintRewardedPopupCurrentStateStream
                 .Where(infos =>
-                    infos.ClosingReason != ClosingReason.None &&
+                    infos.ClosingReason != PopupClosingReason.NotClosedByUser &&
                     infos.TransitionState == PopupTransitionState.Closed)
                 .AsUnitObservable();
         }

@@ -1,8 +1,5 @@
 using Common.Reactive;
 using Common.Zenject;
-using ElveMex.Scripts.Utils;
-using Levels.Managers;
-using Levels.Models;
 using PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Banner;
 using Transitions.Models;
 using Transitions.Streams;

@@ -18,7 +18,7 @@ namespace ElveMex.Scripts.Popup.Controllers {
     }
 
     protected override string GetTitle() {
-      return Localization.Get("Gdpr_Popup_Title");
+      return localizationManager.Get("Gdpr_Popup_Title");
     }
 
     protected override RectTransform GetFooter() {

@@ -8,15 +8,15 @@ namespace ElveMex.Scripts.Popup.Controllers {
     }
 
     protected override string GetTitle() {
-      return Localization.Get("Hint_RewardedConfirmation_Title", "***TITLE***");
+      return localizationManager.Get("Hint_RewardedConfirmation_Title", "***TITLE***");
     }
 
     protected override string GetTitle2() {
-      return Localization.Get("Hint_RewardedConfirmation_Title2", string.Empty);
+      return localizationManager.Get("Hint_RewardedConfirmation_Title2", string.Empty);
     }
 
     protected override string GetMessage() {
-      return Localization.Get("Hint_RewardedConfirmation_Message", "***Message***");
+      return localizationManager.Get("Hint_RewardedConfirmation_Message", "***Message***");
     }
   }
 }

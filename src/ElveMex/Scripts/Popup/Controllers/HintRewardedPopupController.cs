@@ -8,15 +8,15 @@ namespace ElveMex.Scripts.Popup.Controllers {
     }
 
     protected override string GetTitle() {
-      return Localization.Get("Hint_Rewarded_Title", "***TITLE***");
+      return localizationManager.Get("Hint_Rewarded_Title", "***TITLE***");
     }
 
     protected override string GetTitle2() {
-      return Localization.Get("Hint_Rewarded_Title2", string.Empty);
+      return localizationManager.Get("Hint_Rewarded_Title2", string.Empty);
     }
 
     protected override string GetMessage() {
-      return Localization.Get("Hint_Rewarded_Message", "***Message***");
+      return localizationManager.Get("Hint_Rewarded_Message", "***Message***");
     }
   }
 }

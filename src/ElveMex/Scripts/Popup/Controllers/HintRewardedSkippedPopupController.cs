@@ -8,15 +8,15 @@ namespace ElveMex.Scripts.Popup.Controllers {
     }
 
     protected override string GetTitle() {
-      return Localization.Get("Hint_RewardedSkipped_Title", "***TITLE***");
+      return localizationManager.Get("Hint_RewardedSkipped_Title", "***TITLE***");
     }
 
     protected override string GetTitle2() {
-      return Localization.Get("Hint_RewardedSkipped_Title2", string.Empty);
+      return localizationManager.Get("Hint_RewardedSkipped_Title2", string.Empty);
     }
 
     protected override string GetMessage() {
-      return Localization.Get("Hint_RewardedSkipped_Message", "***Message***");
+      return localizationManager.Get("Hint_RewardedSkipped_Message", "***Message***");
     }
   }
 }

@@ -26,7 +26,7 @@ namespace ElveMex.Scripts.Popup.Controllers {
     }
 
     protected override string GetTitle() {
-      return Localization.Get("Options_Title");
+      return localizationManager.Get("Options_Title");
     }
   }
 }

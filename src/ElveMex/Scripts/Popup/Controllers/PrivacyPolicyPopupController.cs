@@ -17,7 +17,7 @@ namespace ElveMex.Scripts.Popup.Controllers
 
     protected override string GetTitle()
     {
-      return Localisation.Get("PrivacyPolicy_Title");
+      return localizationManager.Get("PrivacyPolicy_Title");
     }
   }
 }

@@ -15,10 +15,10 @@ namespace ElveMex.Scripts.Popup.Streams
     private IAdinCubeRewardedResultStream<RewardedAdSourceType>
       adInCubeRewardedResultStream;
     #endregion
-    protected override UniRx.IObservable<WantToShowPopup<HintRewardedErrorPopup>> Describe()
+    protected override IObservable<WantToShowPopup<HintRewardedErrorPopup>> Describe()
     {
       return this.adInCubeRewardedResultStream
-        .Where(info => info.SourceInfo == RewardedAdSourceType.Hint &&
+        .Where(info => info.SourceInfo == RewardedAdSourceType.InGameHint &&
           info.ResultType == AdinCubeRewardedResultType.Error)
         .Select(_ => new WantToShowPopup<HintRewardedErrorPopup>(
           new HintRewardedErrorPopup(), PopupButton.Ok, PopupType.Text));

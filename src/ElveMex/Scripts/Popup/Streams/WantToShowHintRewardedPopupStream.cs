@@ -12,7 +12,7 @@ namespace ElveMex.Scripts.Popup.Streams
     [Zenject.Inject(Id = "HintButton")]
     private Button button;
     #endregion
-    protected override UniRx.IObservable<WantToShowPopup<HintRewardedPopup>> Describe()
+    protected override IObservable<WantToShowPopup<HintRewardedPopup>> Describe()
     {
       return this.button.OnClickAsObservable()
         .Select(_ => new WantToShowPopup<HintRewardedPopup>(

@@ -15,10 +15,10 @@ namespace ElveMex.Scripts.Popup.Streams
     private IAdinCubeRewardedResultStream<RewardedAdSourceType>
       adInCubeRewardedResultStream;
     #endregion
-    protected override UniRx.IObservable<WantToShowPopup<HintRewardedSkippedPopup>> Describe()
+    protected override IObservable<WantToShowPopup<HintRewardedSkippedPopup>> Describe()
     {
       return this.adInCubeRewardedResultStream
-        .Where(info => info.SourceInfo == RewardedAdSourceType.Hint &&
+        .Where(info => info.SourceInfo == RewardedAdSourceType.InGameHint &&
           info.ResultType == AdinCubeRewardedResultType.Skipped)
         .Select(_ => new WantToShowPopup<HintRewardedSkippedPopup>(
           new HintRewardedSkippedPopup(), PopupButton.Ok, PopupType.Text));

@@ -12,7 +12,7 @@ namespace ElveMex.Scripts.Popup.Streams
     [Zenject.Inject(Id = "Splash/OptionButton")]
     private Button button;
     #endregion
-    protected override UniRx.IObservable<WantToShowPopup<OptionPopupContent>> Describe()
+    protected override IObservable<WantToShowPopup<OptionPopupContent>> Describe()
     {
       return this.button.OnClickAsObservable()
         .Select(_ => new WantToShowPopup<OptionPopupContent>(new OptionPopupContent(),

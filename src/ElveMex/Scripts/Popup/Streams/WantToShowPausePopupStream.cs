@@ -21,7 +21,7 @@ namespace ElveMex.Scripts.Popup.Streams
     [Zenject.Inject]
     private ICurrentGameStateProperty currentGameStateProperty;    
     #endregion
-    protected override UniRx.IObservable<WantToShowPopup<PausePopupContent>> Describe()
+    protected override IObservable<WantToShowPopup<PausePopupContent>> Describe()
     {
       return Observable.Merge(
         Observable.EveryUpdate()

@@ -1,8 +1,8 @@
 /*
- * Turns Unity's state callbacks for the base layer's win-animation states into UniRx
+ * Turns Unity's state callbacks for the base layer's end-of-game states into UniRx
  * notifications. Unity invokes each callback, and the callback first checks its own serialized
  * switch. It then finds the GameAnimatorDispatcher on the Animator's GameObject through a cached
- * lookup and pushes a data-free Unit into the matching subject. All eight classes share this shape
+ * lookup and pushes a data-free Unit into the matching subject. All ten classes share this shape
  * and differ only in which subjects they feed. The dispatcher is their only shared target, and
  * nothing is sent while it is absent.
  */
@@ -589,6 +589,131 @@ namespace PELNOVAN.GeneratedEventDispatcher.GameAnimator.BaseLayer {
 				if(dispatcher != null){
 					// Fires only when both ik is on and the layer's IK pass is enabled.
 					dispatcher.BaseLayerWinPerfectShownIKSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// Lose shown state; it feeds the BaseLayerLoseShown subjects.
+	/// </summary>
+	public class BaseLayerLoseShownSB: UnityEngine.StateMachineBehaviour {
+		[UnityEngine.SerializeField]  private bool enter = true;
+		[UnityEngine.SerializeField]  private bool update;
+		[UnityEngine.SerializeField]  private bool move;
+		[UnityEngine.SerializeField]  private bool ik;
+		[UnityEngine.SerializeField]  private bool exit = true;
+		private GameAnimatorDispatcher dispatcher;
+		public GameAnimatorDispatcher GetDispatcher(UnityEngine.Animator animator){
+			if(dispatcher == null){
+				dispatcher = animator.GetComponent<GameAnimatorDispatcher>();
+			}
+			return dispatcher;
+		}
+		override public void OnStateEnter(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(enter){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerLoseShownEnterSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateUpdate(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(update){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerLoseShownUpdateSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateExit(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(exit){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerLoseShownExitSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateMove(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(move){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerLoseShownMoveSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateIK(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(ik){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerLoseShownIKSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// End-game hidden state, reached once the result panel has hidden; it feeds the
+	/// BaseLayerEndGameHidden subjects.
+	/// </summary>
+	public class BaseLayerEndGameHiddenSB: UnityEngine.StateMachineBehaviour {
+		[UnityEngine.SerializeField]  private bool enter = true;
+		[UnityEngine.SerializeField]  private bool update;
+		[UnityEngine.SerializeField]  private bool move;
+		[UnityEngine.SerializeField]  private bool ik;
+		[UnityEngine.SerializeField]  private bool exit = true;
+		private GameAnimatorDispatcher dispatcher;
+		public GameAnimatorDispatcher GetDispatcher(UnityEngine.Animator animator){
+			if(dispatcher == null){
+				dispatcher = animator.GetComponent<GameAnimatorDispatcher>();
+			}
+			return dispatcher;
+		}
+		override public void OnStateEnter(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(enter){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerEndGameHiddenEnterSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateUpdate(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(update){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerEndGameHiddenUpdateSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateExit(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(exit){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerEndGameHiddenExitSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateMove(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(move){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerEndGameHiddenMoveSubject.OnNext(UniRx.Unit.Default);
+				}
+			}
+		}
+		override public void OnStateIK(UnityEngine.Animator animator, UnityEngine.AnimatorStateInfo stateInfo, int layerIndex)
+		{
+			if(ik){
+				var dispatcher = GetDispatcher(animator);
+				if(dispatcher != null){
+					dispatcher.BaseLayerEndGameHiddenIKSubject.OnNext(UniRx.Unit.Default);
 				}
 			}
 		}

@@ -11,7 +11,7 @@ using Zenject;
 namespace PluginsAdditions.AdinCubeAdditions.Rx.Controllers
 {
     // ReSharper disable once ClassNeverInstantiated.Global
-    public class AdInCubeInitialisationController : IInitializable, IDisposable, IAdinCubeInitializedStream
+    public class AdInCubeInitialisationController : IInitializable, IDisposable, IAdinCubeInitializedStream, IObservable<AdinCubeInitializedInfo>
     {
         [Inject] private IAdinCubeiOSKeyStream adinCubeiOsKeyStream;
 

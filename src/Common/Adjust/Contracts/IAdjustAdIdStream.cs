@@ -1,0 +1,6 @@
+namespace Common.Adjust.Contracts
+{
+    public interface IAdjustAdIdStream : IObservable<string>
+    {
+    }
+}

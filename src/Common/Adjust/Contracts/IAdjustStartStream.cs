@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace Common.Adjust.Contracts
+{
+    public interface IAdjustStartStream : IObservable<Unit>
+    {
+    }
+}

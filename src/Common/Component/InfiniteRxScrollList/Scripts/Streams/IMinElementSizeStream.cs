@@ -1,0 +1,6 @@
+namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
+{
+    public interface IMinElementSizeStream : IObservable<float>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
+{
+    public interface IRefreshFromIndexStream<T> : IObservable<T>
+    {
+    }
+}

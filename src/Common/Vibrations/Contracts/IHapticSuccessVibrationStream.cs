@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace Common.Vibrations.Contracts
+{
+    public interface IHapticSuccessVibrationStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace Common.Vibrations.Contracts
+{
+    public interface ISimpleMediumVibrationStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace Configuration.Streams
+{
+    public interface IConfigurationReadyStream : IObservable<Unit>
+    {
+    }
+}

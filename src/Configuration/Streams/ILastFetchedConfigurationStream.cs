@@ -1,0 +1,8 @@
+using Configuration.Services;
+
+namespace Configuration.Streams
+{
+    public interface ILastFetchedConfigurationStream : IObservable<IConfigurationService>
+    {
+    }
+}

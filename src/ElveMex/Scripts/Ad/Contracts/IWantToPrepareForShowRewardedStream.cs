@@ -1,0 +1,6 @@
+namespace ElveMex.Scripts.Ad.Contracts
+{
+    public interface IWantToPrepareForShowRewardedStream<TSourceInfo> : IObservable<TSourceInfo>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace ElveMex.Scripts.Game.Stream
+{
+    public interface IWantToShowHintStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace ElveMex.Scripts.Levels.Contracts
+{
+    public interface IWantToExitLevelMenuStream : IObservable<Unit>
+    {
+    }
+}

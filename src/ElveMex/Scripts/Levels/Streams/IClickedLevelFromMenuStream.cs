@@ -1,0 +1,8 @@
+using Transitions.Models;
+
+namespace ElveMex.Scripts.Levels.Streams
+{
+    public interface IClickedLevelFromMenuStream<TLevelConfigData, TLevelSaveData> : IObservable<StartGameData<TLevelConfigData, TLevelSaveData>>
+    {
+    }
+}

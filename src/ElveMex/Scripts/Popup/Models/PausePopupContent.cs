@@ -1,0 +1,6 @@
+namespace ElveMex.Scripts.Popup.Models
+{
+  public struct PausePopupContent
+  {
+  }
+}

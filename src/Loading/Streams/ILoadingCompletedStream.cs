@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace Loading.Streams
+{
+    public interface ILoadingCompletedStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Banner
+{
+    public interface IAdinCubeBannerErrorStream : IObservable<string>
+    {
+    }
+}

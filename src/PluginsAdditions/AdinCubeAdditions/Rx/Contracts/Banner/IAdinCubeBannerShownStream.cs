@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Banner
+{
+    public interface IAdinCubeBannerShownStream : IObservable<Unit>
+    {
+    }
+}

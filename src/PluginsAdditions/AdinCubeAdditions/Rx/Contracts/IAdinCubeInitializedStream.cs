@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts
+{
+    public interface IAdinCubeInitializedStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Interstitial
+{
+    public interface IAdinCubeInterstitialErrorStream : IObservable<string>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Interstitial
+{
+    public interface IAdinCubeInterstitialHiddenStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Rewarded
+{
+    public interface IAdinCubeRewardedShownStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.Rewarded
+{
+    public interface IAdinCubeRewardedShownWithInfoStream<TSourceInfo> : IObservable<TSourceInfo>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.ToImplement
+{
+    public interface IAdinCubeiOSKeyStream : IObservable<string>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace PluginsAdditions.AdinCubeAdditions.Rx.Contracts.ToImplement
+{
+    public interface IWantToShowInterstitialStream : IObservable<Unit>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PluginsAdditions.AdinCubeAdditions.Signals
+{
+    public struct AdinCubeInitializedInfo
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PluginsAdditions.AdjustAdditions.Signals
+{
+    public struct AdjustInitializedInfo
+    {
+    }
+}

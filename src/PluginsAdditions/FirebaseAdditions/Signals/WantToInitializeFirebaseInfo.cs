@@ -1,0 +1,6 @@
+namespace PluginsAdditions.FirebaseAdditions.Signals
+{
+    public struct WantToInitializeFirebaseInfo
+    {
+    }
+}

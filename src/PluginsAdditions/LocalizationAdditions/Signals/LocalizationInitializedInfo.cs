@@ -1,0 +1,6 @@
+namespace PluginsAdditions.LocalizationAdditions.Signals
+{
+    public struct LocalizationInitializedInfo
+    {
+    }
+}

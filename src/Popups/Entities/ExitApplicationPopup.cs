@@ -1,0 +1,6 @@
+namespace Popups.Entities
+{
+    public struct ExitApplicationPopup
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Configuration.Models;
+
+namespace Transitions.Streams
+{
+    public interface ICurrentPlayingLevelStream<TLevelConfigData> : IObservable<ILevelConfiguration<TLevelConfigData>>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Transitions.Models;
+
+namespace Transitions.Streams
+{
+    public interface IGameStateTransitionStream : IObservable<GameStateTransition>
+    {
+    }
+}

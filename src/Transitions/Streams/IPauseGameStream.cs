@@ -1,0 +1,6 @@
+namespace Transitions.Streams
+{
+    public interface IPauseGameStream : IObservable<bool>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace User.Models
+{
+    public struct WantToToggleSoundEffects
+    {
+    }
+}

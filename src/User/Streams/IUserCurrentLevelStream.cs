@@ -1,0 +1,8 @@
+using Configuration.Models;
+
+namespace User.Streams
+{
+    public interface IUserCurrentLevelStream<TLevelConfigData> : IObservable<ILevelConfiguration<TLevelConfigData>>
+    {
+    }
+}

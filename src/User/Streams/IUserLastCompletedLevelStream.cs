@@ -1,0 +1,9 @@
+using Common.Optional;
+using Configuration.Models;
+
+namespace User.Streams
+{
+    public interface IUserLastCompletedLevelStream<TLevelConfigData> : IObservable<Optional<ILevelConfiguration<TLevelConfigData>>>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using User.Models;
+
+namespace User.Streams
+{
+    public interface IUserSaveDataToSaveStream<TLevelSaveData> : IObservable<UserSaveData<TLevelSaveData>>
+    {
+    }
+}
