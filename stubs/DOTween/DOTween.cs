@@ -19,34 +19,19 @@ namespace DG.Tweening
             return Add(new TweenerCore<T1, T2, TPlugOptions>(plugin, getter, setter, endValue, duration));
         }
 
-        // For tests and the host: top-level tweens alive and playing.
-        public static int TotalPlayingTweens()
-        {
-            DropIfReset();
-            return tweens.FindAll(t => t.active && t.playing).Count;
-        }
-
         // New tweens play at once (autoplay). The runner is made on the first tween, and again after
         // its object was destroyed (EngineLoop.Reset), when the tweens left from before are dropped.
         private static T Add<T>(T tween) where T : Tween
         {
-            DropIfReset();
             if (runner == null)
             {
+                tweens.Clear();
                 var go = new GameObject("[DOTween]");
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 runner = go.AddComponent<DOTweenComponent>();
             }
             tweens.Add(tween);
             return tween;
-        }
-
-        private static void DropIfReset()
-        {
-            if (runner == null)
-            {
-                tweens.Clear();
-            }
         }
 
         // A tween put in a sequence is played by the sequence only.

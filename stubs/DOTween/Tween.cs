@@ -26,7 +26,6 @@ namespace DG.Tweening
         internal bool complete;
         internal bool nested;
         internal object target;
-        internal TweenCallback onComplete;
         internal TweenCallback onKill;
         private float elapsed;
         private int completedLoops;
@@ -64,7 +63,6 @@ namespace DG.Tweening
             {
                 complete = true;
                 playing = false;
-                onComplete?.Invoke();
             }
         }
 

@@ -34,12 +34,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
-        {
-            t.onComplete = action;
-            return t;
-        }
-
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween
         {
             t.onKill = action;
@@ -58,7 +52,7 @@ namespace DG.Tweening
             return t;
         }
 
-        // complete: first jumps to the end (running OnComplete), except for endless loops.
+        // complete: first jumps to the end, except for endless loops.
         public static void Kill(this Tween t, bool complete = false)
         {
             if (!t.active || t.nested)
@@ -75,10 +69,6 @@ namespace DG.Tweening
             t.onKill?.Invoke();
         }
 
-        // For tests: not killed yet / playing now.
-        public static bool IsActive(this Tween t) => t.active;
-
-        public static bool IsPlaying(this Tween t) => t.active && t.playing;
     }
 
     public static class ShortcutExtensions
