@@ -30,7 +30,8 @@ public static class AdinCube
     }
 
     public const float LoadDelay = 0.5f;
-    public const float ShowDuration = 1f;
+    // A short video: long enough for the game's own debug keys (H, E) to end it early from the host.
+    public const float ShowDuration = 5f;
     public const int BannerHeight = 150;
     private const string NetworkName = "StandInNetwork";
 

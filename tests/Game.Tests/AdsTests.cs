@@ -41,13 +41,14 @@ namespace Game.Tests
             Assert.Equal(GameState.InGameReady, game.State);
         }
 
-        // Hint button, then Ok in the hint popup: the rewarded ad plays (1 s in the stand-in) within the tap.
+        // Hint button, then Ok in the hint popup: the rewarded ad plays to its end.
         private void WatchHintAd(AdinCube.ShowOutcome outcome = AdinCube.ShowOutcome.Completed)
         {
             Assert.Empty(game.Tap("HintButton"));
             Assert.Contains("\"Need a hint?\"", game.Show());
             AdinCube.Rewarded.NextShowOutcome = outcome;
             Assert.Empty(game.Tap("ContentPopup/Ok"));
+            EngineLoop.TickFor(AdinCube.ShowDuration);
         }
 
         // The confirmation popup's Ok, once it has opened, then the hint animation.

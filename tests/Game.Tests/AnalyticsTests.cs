@@ -56,7 +56,7 @@ namespace Game.Tests
             Assert.Empty(game.Tap("HintButton"));
             AdinCube.Rewarded.NextShowOutcome = outcome;
             Assert.Empty(game.Tap("ContentPopup/Ok"));
-            game.Execute("wait 2.5");
+            EngineLoop.TickFor(AdinCube.ShowDuration + 2.5f);
         }
 
         [Fact]
