@@ -195,6 +195,11 @@ namespace ElveMex.Scripts.Game.Components
                     this.SubBackgroundImage.sprite = this.config.LockedSubBackground;
                     this.SubBackgroundImage.color = categoryColor;
                     this.IsCurrentLevelImage.enabled = true;
+
+                    this.LevelImage.material = this.config.StandardMaterial;
+                    this.LevelImage.sprite = this.config.LevelImages[levelIndex - 1].Win1StarTexture;
+                    this.LevelImage.color = Color.white;
+                    this.DisableAnimation();
                     break;
 
                 case UserLevelStatus.Win1Star:
