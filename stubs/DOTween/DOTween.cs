@@ -19,6 +19,9 @@ namespace DG.Tweening
             return Add(new TweenerCore<T1, T2, TPlugOptions>(plugin, getter, setter, endValue, duration));
         }
 
+        // For tests: top-level tweens alive and playing (none once EngineLoop.Reset destroyed the runner).
+        public static int TotalPlayingTweens() => runner == null ? 0 : tweens.FindAll(t => t.active && t.playing).Count;
+
         // New tweens play at once (autoplay). The runner is made on the first tween, and again after
         // its object was destroyed (EngineLoop.Reset), when the tweens left from before are dropped.
         private static T Add<T>(T tween) where T : Tween
