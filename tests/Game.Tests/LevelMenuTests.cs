@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Configuration.Streams;
 using DG.Tweening;
 using ElveMex.Configuration;
 using ElveMex.Scripts.Game.Components;
+using ElveMex.Scripts.Game.Models;
 using Host;
 using Transitions.Models;
 using UnityEngine;
@@ -107,6 +109,12 @@ namespace Game.Tests
             Assert.Contains("#3 level 3: started", game.Show());
             var lost = Shown().Single(level => level.IsCurrentLevelImage.enabled && level.LevelImage.material.name == "Standard");
             Assert.Equal("Levels/3_02", lost.LevelImage.sprite.name);
+
+            // A first category of three levels takes two rows: the menu still opens on the current one's header.
+            game.Tap("LevelMenu/HomeButton");
+            game.Container.Resolve<IGameConfigurationStream<LevelConfigData>>().CurrentConfiguration.Value.LevelConfigurations.Remove("1");
+            game.Tap("Splash/MenuButton");
+            Assert.StartsWith("\"Points\" 0/12 stars", ListLines().First());
         }
 
         [Fact]

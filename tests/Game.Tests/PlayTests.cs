@@ -134,6 +134,13 @@ namespace Game.Tests
             Assert.Contains("PauseGameText: \"Paused\"", game.Show());
             game.Tap("PauseButton");
             Assert.DoesNotContain("PauseGameText", game.Show());
+
+            // Left paused for the menu: the next game starts running and the first press pauses it.
+            game.Tap("PauseButton");
+            Assert.Empty(game.Execute("tap PauseGame") + game.Execute("tap Pause/BackToMenu") + game.TapLevel(1));
+            Assert.DoesNotContain("PauseGameText", game.Show());
+            game.Tap("PauseButton");
+            Assert.Contains("PauseGameText: \"Paused\"", game.Show());
         }
 
         // The result of a fill ending at each edge of each band: the percent from the level's pp, the status by

@@ -14,9 +14,10 @@ namespace Transitions.Streams
         protected override IObservable<GameStatus> Describe()
         {
             return Observable.Merge(
-                pauseGameStream.Select(paused => paused ? GameStatus.Paused : GameStatus.Running),
+                pauseGameStream.Select(_ => (GameStatus?) null),
                 currentGameStateStream.Where(state => state == GameState.InGameReady)
-                    .Select(_ => GameStatus.Running));
+                    .Select(_ => (GameStatus?) GameStatus.Running))
+                .Scan(GameStatus.Running, (status, reset) => reset ?? (status == GameStatus.Paused ? GameStatus.Running : GameStatus.Paused));
         }
     }
 }

@@ -35,7 +35,7 @@ namespace ElveMex.Scripts.Game.Components
             arrowImage.alpha = 0;
 
             arrowTransform.localScale = Vector3.zero;
-            elveMexTransform.localRotation = new Quaternion(0, 0, 30, 1);
+            elveMexTransform.localRotation = Quaternion.Euler(0, 0, 30);
             elveMexTransform.localScale = Vector3.zero;
             hintLine2Transform.localScale = Vector3.one;
             hintLine1Transform.anchoredPosition = Vector2.zero;

@@ -71,7 +71,7 @@ namespace ElveMex.Scripts.Levels.Streams {
           break;
         }
 
-        initialIndex += levelConfiguration.Count() / ElementCountPerLine + 2;
+        initialIndex += (levelConfiguration.Count() + ElementCountPerLine - 1) / ElementCountPerLine + 1;
       }
 
       var toCurrent = currentLevel.LevelIndex != configuration.LevelConfigurations.Count
