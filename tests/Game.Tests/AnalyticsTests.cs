@@ -129,6 +129,19 @@ namespace Game.Tests
             Assert.Equal(counted, ObscuredPrefs.GetInt(AdsKey));
         }
 
+        // The SDK reports an interstitial it cannot display (one is already on screen).
+        [Fact]
+        public void AnInterstitialThatFailsToDisplayIsLogged()
+        {
+            Start();
+            AdinCube.Interstitial.Show();
+            AdinCube.Interstitial.Show();
+            EngineLoop.TickFor(1f);
+
+            var failed = Assert.Single(FirebaseAnalytics.Events, e => e.Name == "advertisement_display_failed");
+            Assert.Equal(("interstitial", "SplashReady"), (failed["ad_type"], failed["post_screen"]));
+        }
+
         [Fact]
         public void AdjustStartsFromTheGlobalSettingsWithTheUidAndTheAdIdAndFollowsPauses()
         {

@@ -40,6 +40,17 @@ namespace FirebaseTag.Controllers
                     new Parameter("ad_network", AdHelper.GetLastNetwork(AdType.RewardedVideo)),
                 }).Subscribe(parameters => FirebaseAnalytics.LogEvent("advertisement_display_failed", parameters))
                 .AddTo(Disposable);
+            Observable.Merge(
+                    adinCubeBannerErrorStream.Select(_ => AdType.Banner),
+                    adinCubeInterstitialErrorStream.Select(_ => AdType.Interstitial))
+                .WithLatestFrom(currentMenuStateStream, (type, menuState) => new Parameter[]
+                {
+                    new Parameter("ad_type", AdHelper.GetParameterString(type)),
+                    new Parameter("post_screen", menuState.ToString()),
+                    new Parameter("video_type", string.Empty),
+                    new Parameter("ad_network", AdHelper.GetLastNetwork(type)),
+                }).Subscribe(parameters => FirebaseAnalytics.LogEvent("advertisement_display_failed", parameters))
+                .AddTo(Disposable);
         }
     }
 }

@@ -27,12 +27,14 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Controllers
         #region Private values
 
         private readonly CompositeDisposable disposable = new CompositeDisposable();
+        private readonly SerialDisposable interstitialInitDisposable = new SerialDisposable();
         private readonly BehaviorSubject<bool> adInCubeInitializedSubject = new BehaviorSubject<bool>(false);
 
         #endregion
 
         public void Initialize()
         {
+            interstitialInitDisposable.AddTo(disposable);
             adInCubeWantToInitializeStream
                 .Select(
                     __ => Observable.CombineLatest(
@@ -63,7 +65,7 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Controllers
                                         throw new Exception("AdinCubeConsentAction not recognised !");
                                 }
 
-                                Observable
+                                interstitialInitDisposable.Disposable = Observable
                                     .Merge(
                                         Observable
                                             .EveryUpdate()
@@ -80,8 +82,7 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Controllers
                                         {
                                             AdinCube.Interstitial.Init();
                                         }
-                                    })
-                                    .AddTo(disposable);
+                                    });
 
                                 adInCubeInitializedSubject.OnNext(true);
 

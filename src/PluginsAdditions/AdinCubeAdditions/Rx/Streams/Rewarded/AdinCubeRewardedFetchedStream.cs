@@ -23,11 +23,9 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Streams.Rewarded
                         .Where(_ => Input.GetKeyDown(KeyCode.F))
                         .AsUnitObservable()
                 );
-
-                if (AdinCube.Rewarded.IsReady()) stream = stream.StartWith(Unit.Default);
             }
 
-            return stream.Subscribe(observer);
+            return (AdinCube.Rewarded.IsReady() ? stream.StartWith(Unit.Default) : stream).Subscribe(observer);
         }
     }
 }

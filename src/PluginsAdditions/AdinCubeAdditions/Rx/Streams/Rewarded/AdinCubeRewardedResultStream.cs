@@ -52,12 +52,7 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Streams.Rewarded
 						SourceInfo = sourceInfo
 					}))
 				}))))));
-				CompositeDisposable compositeDisposable = new CompositeDisposable();
-				compositeDisposable.Add(publish.Subscribe(observer));
-				CompositeDisposable disposable = compositeDisposable;
-				this.stream = publish;
-				disposable.Add(publish.Connect());
-				return disposable;
+				this.stream = Observable.RefCount<AdinCubeRewardedResult<TSourceInfo>>(publish);
 			}
 			return this.stream.Subscribe(observer);
 		}
