@@ -24,12 +24,14 @@ namespace Game.Tests
         private const string AdsKey = "adjust_total_full_screen_reward_count";
         private readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string identifier = Application.identifier;
+        private readonly string version = Application.version;
         private GameHost game;
 
         public void Dispose()
         {
             game?.Dispose();
             Application.identifier = identifier;
+            Application.version = version;
         }
 
         // Starts with the given replacement of the remote config server (null: a file that does not exist).
@@ -79,8 +81,10 @@ namespace Game.Tests
         [InlineData("{\"Target_Application_Version\": \"1.0\", \"ad_banner_enabled\": true}", true)]
         [InlineData("{\"Target_Application_Version\": \"1.1\", \"ad_banner_enabled\": false, \"offline_defaults\": {\"ad_banner_enabled\": true}}", false)]
         [InlineData(null, false)]
-        public void TheOfflineNamespaceIsReadUnlessTheTargetVersionReachesTheAppVersion(string remoteConfig, bool banner)
+        [InlineData("{\"Target_Application_Version\": \"1.10\", \"ad_banner_enabled\": true}", true, "1.9")]
+        public void TheOfflineNamespaceIsReadUnlessTheTargetVersionReachesTheAppVersion(string remoteConfig, bool banner, string appVersion = "1.0")
         {
+            Application.version = appVersion;
             Start(remoteConfig);
 
             Assert.Equal(GameState.SplashReady, game.State);

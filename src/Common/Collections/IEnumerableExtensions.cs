@@ -57,14 +57,14 @@ namespace Common.Collections
         public static Optional<T> FirstOptional<T>(
             this IEnumerable<T> source)
         {
-            return source.FirstOrDefault().OfNullable();
+            return source.Select(item => item.OfNullable()).FirstOrDefault();
         }
         
         public static Optional<T> FirstOptional<T>(
             this IEnumerable<T> source,
             Func<T, bool> selector) 
         {
-            return source.FirstOrDefault(item => selector(item)).OfNullable();
+            return source.Where(item => selector(item)).Select(item => item.OfNullable()).FirstOrDefault();
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Common.Date
             }
             else if (durationInSeconds < 3600)
             {
-                return $"{durationInSeconds / 60}:{durationInSeconds % 60}";
+                return $"{durationInSeconds / 60}:{durationInSeconds % 60:00}";
             }
             else
             {

@@ -6,7 +6,7 @@ namespace Common.Optional
     {
         public static Optional<T> OfNullable<T>(this T val)
         {
-            return new Optional<T>(val, !Equals(val, default(T)));
+            return new Optional<T>(val, !Equals(val, null));
         }
         
         public static Optional<T> Of<T>(this T val)

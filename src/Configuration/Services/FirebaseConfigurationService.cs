@@ -32,7 +32,7 @@ namespace Configuration.Services
         
         public int GetIntValue(string key)
         {
-            return Convert.ToInt32(GetStringValue(key));
+            return Convert.ToInt32(GetLongValue(key));
         }
 
         public bool GetBoolValue(string key)
@@ -50,7 +50,7 @@ namespace Configuration.Services
         {
             string targetApplicationVersion = FirebaseRemoteConfig.GetValue(TargetApplicationVersion, null).StringValue;
             return targetApplicationVersion == null ||
-                   String.CompareOrdinal(targetApplicationVersion, Application.version) < 0
+                   !Version.TryParse(targetApplicationVersion, out var targetVersion) || targetVersion < new Version(Application.version)
                 ? OfflineDefaultNamespace
                 : null;
         }

@@ -71,7 +71,11 @@ namespace Common.Configuration.ScriptableObjects
             for (int i = 0; i < matches.Count; i++)
             {
                 Match match = matches[i];
-                str = str.Replace(match.Value, this.GetString(match.Value.Substring(1, match.Value.Length - 2)));
+                string innerKey = match.Value.Substring(1, match.Value.Length - 2);
+                if (this.HasKey(innerKey))
+                {
+                    str = str.Replace(match.Value, this.GetString(innerKey));
+                }
             }
             return str;
         }
