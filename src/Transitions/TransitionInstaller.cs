@@ -33,7 +33,7 @@ namespace Transitions
             Container.BindStream<WantBackFromInGameStream>();
             Container.BindStream<GameStatusStream>();
             Container.BindStream<WantBackFromLevelMenuStream>();
-            Container.BindStream<InGameToLevelMenuSteam>();
+            Container.BindStream<InGameToLevelMenuStream>();
             Container.BindStream<WantPreviousStateStream>();
 
             Container.BindController<ButtonCanvasController>();

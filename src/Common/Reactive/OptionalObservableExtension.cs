@@ -5,7 +5,7 @@ namespace Common.Reactive
 {
     public static class OptionalObservableExtension
     {
-        public static IObservable<T> AsNonEmptyObservalbe<T>(this IObservable<Optional<T>> source)
+        public static IObservable<T> AsNonEmptyObservable<T>(this IObservable<Optional<T>> source)
         {
             return source
                 .Where(data => data.HasValue)

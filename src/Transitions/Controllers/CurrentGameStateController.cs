@@ -27,7 +27,7 @@ namespace Transitions.Controllers
         [Inject(Id = "GameAnimator")] private GameAnimatorDispatcher gameAnimatorRoot;
         [Inject] private IGameCompletedStream<TLevelConfigData, TLevelResultData> gameCompletedStream;
         [Inject] private IWantToDisplayMenuStream wantToDisplayMenuStream;
-        [Inject] private IInGameToLevelMenuSteam inGameToLevelMenuSteam;
+        [Inject] private IInGameToLevelMenuStream inGameToLevelMenuSteam;
         [Inject] private IWantToPlayGameStream<TLevelConfigData> wantToPlayGameStream;
         [Inject] private ISelectedLevelFromMenuStream<TLevelConfigData, TLevelSaveData> selectedLevelFromMenuStream;
         [Inject] private IWantBackFromInGameStream wantBackFromInGameStream;

@@ -179,9 +179,9 @@ namespace ElveMex.Scripts.Game.Components
                 this.fillSfx.volume = 1.0f;
                 this.fillSfx.Play();
                 var targetPosition = new Vector3(0, this.fillLimitUi.anchoredPosition.y / DisplayShape.rect.height, 0);
-                var sequenceClostTime = this.AnimationDuration + (this.AnimationDuration * targetPosition.y);
+                var fillDuration = this.AnimationDuration + (this.AnimationDuration * targetPosition.y);
                 DOTween.Sequence()
-                       .Join(this.fillerTransform.DOLocalMoveY(targetPosition.y, sequenceClostTime).SetEase(Ease.OutCirc))
+                       .Join(this.fillerTransform.DOLocalMoveY(targetPosition.y, fillDuration).SetEase(Ease.OutCirc))
                        .OnKill(() =>
                        {
                            this.pointerUp = false;

@@ -15,7 +15,7 @@ namespace ElveMex.Scripts.Game.Controller
         [Inject] private ICurrentPlayingLevelStream<LevelConfigData> currentPlayingLevelStream;
         [Inject] private IGameConfigurationProperty<LevelConfigData> gameConfiguration;
         [Inject] private IWantToPlayNextLevelStream<LevelConfigData> wantToPlayNextLevelStream;
-        [Inject] private IInGameToLevelMenuSteam inGameToLevelMenuSteam;
+        [Inject] private IInGameToLevelMenuStream inGameToLevelMenuSteam;
         [Inject] private IWantBackFromInGameStream wantBackFromInGameStream;
         
         [Inject(Id = "HintRoot")] private HintScript hintScript;

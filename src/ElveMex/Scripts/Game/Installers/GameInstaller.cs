@@ -21,7 +21,7 @@ namespace ElveMex.Scripts.Game.Installers
             Container.BindController<ContactHelpController>();
             Container.BindController<ApplicationVersionController>();
             
-            Container.BindStream<EndGameTriggerSream>();
+            Container.BindStream<EndGameTriggerStream>();
             Container.BindStream<WantToShowHintStream>();
             Container.BindStream<AllowManualGameStateChangeController>();
             Container.BindStream<WantToContactHelpStream>();

@@ -1,7 +1,7 @@
 /*
  * Turns consent popup results and privacy toggle values into one hot stream of
  * WantToChangeConsentType requests. The GDPR popup's state stream is mapped through GetConsentType
- * and passed through AsNonEmptyObservalbe before the merge. Each time the privacy policy popup
+ * and passed through AsNonEmptyObservable before the merge. Each time the privacy policy popup
  * reaches Opened, Switch drops the previous toggle subscription and subscribes afresh to the
  * injected toggle's ToggleValue, mapping true to Yes and false to No. Toggle changes keep flowing
  * after that popup closes, until the next Opened replaces the subscription.
@@ -32,7 +32,7 @@ namespace ElveMex.Scripts.UserPreferences.Streams
         protected override IObservable<WantToChangeConsentType> Describe()
         {
             return Observable.Merge(
-                gdprPopupStateStream.Select(GetConsentType).AsNonEmptyObservalbe(),
+                gdprPopupStateStream.Select(GetConsentType).AsNonEmptyObservable(),
                 privacyPopupStateStream
                     .Where(state => state.TransitionState == PopupTransitionState.Opened)
                     .Select(_ => toggleButton.ToggleValue

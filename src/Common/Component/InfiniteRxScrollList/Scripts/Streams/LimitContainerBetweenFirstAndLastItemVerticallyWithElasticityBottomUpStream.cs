@@ -70,12 +70,12 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
             {
                 var firstRectTransformMinPointPosition =
                     first.RectTransform.TransformPoint(first.RectTransform.rect.min);
-                var maskRetTransformMinPointPosition =
+                var maskRectTransformMinPointPosition =
                     rectMaskTransform.TransformPoint(rectMaskTransform.rect.min);
 
-                if (firstRectTransformMinPointPosition.y > maskRetTransformMinPointPosition.y)
+                if (firstRectTransformMinPointPosition.y > maskRectTransformMinPointPosition.y)
                 {
-                    var coords = (maskRetTransformMinPointPosition - firstRectTransformMinPointPosition);
+                    var coords = (maskRectTransformMinPointPosition - firstRectTransformMinPointPosition);
                     var maxPositiveClampedElasticity = rectMaskTransform
                         .TransformVector(0, ELASTICITY_DEFAULT_VALUE, 0)
                         .y;
@@ -89,7 +89,7 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
                         rectContainerTransform.position.z);
                 }
 
-                if (Math.Abs(firstRectTransformMinPointPosition.y - maskRetTransformMinPointPosition.y) < EPSILON &&
+                if (Math.Abs(firstRectTransformMinPointPosition.y - maskRectTransformMinPointPosition.y) < EPSILON &&
                     last != null && last.IsLast)
                 {
                     return null;
@@ -100,12 +100,12 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
             {
                 var lastRectTransformMaxPointPosition =
                     last.RectTransform.TransformPoint(last.RectTransform.rect.max);
-                var maskRetTransformMaxPointPosition =
+                var maskRectTransformMaxPointPosition =
                     rectMaskTransform.TransformPoint(rectMaskTransform.rect.max);
 
-                if (lastRectTransformMaxPointPosition.y < maskRetTransformMaxPointPosition.y)
+                if (lastRectTransformMaxPointPosition.y < maskRectTransformMaxPointPosition.y)
                 {
-                    var coords = (maskRetTransformMaxPointPosition - lastRectTransformMaxPointPosition);
+                    var coords = (maskRectTransformMaxPointPosition - lastRectTransformMaxPointPosition);
                     var maxPositiveClampedElasticity = rectMaskTransform
                         .TransformVector(0, ELASTICITY_DEFAULT_VALUE, 0)
                         .y;
@@ -131,27 +131,27 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
                     first.RectTransform.TransformPoint(first.RectTransform.rect.min);
                 var simulatedFirstRectTransformMinPointPosition = firstRectTransformMinPointPosition +
                                                                   wishedPosition - rectContainerTransform.position;
-                var maskRetTransformMinPointPosition =
+                var maskRectTransformMinPointPosition =
                     rectMaskTransform.TransformPoint(rectMaskTransform.rect.min);
 
-                if (simulatedFirstRectTransformMinPointPosition.y > maskRetTransformMinPointPosition.y)
+                if (simulatedFirstRectTransformMinPointPosition.y > maskRectTransformMinPointPosition.y)
                 {
                     if (Input.GetMouseButton(0))
                         return new Vector3(
                             wishedPosition.x,
-                            rectContainerTransform.position.y + maskRetTransformMinPointPosition.y -
+                            rectContainerTransform.position.y + maskRectTransformMinPointPosition.y -
                             firstRectTransformMinPointPosition.y +
                             (float) Math.Tanh(simulatedFirstRectTransformMinPointPosition.y -
-                                              maskRetTransformMinPointPosition.y),
+                                              maskRectTransformMinPointPosition.y),
                             wishedPosition.z);
 
                     return new Vector3(wishedPosition.x,
-                        rectContainerTransform.position.y + maskRetTransformMinPointPosition.y -
+                        rectContainerTransform.position.y + maskRectTransformMinPointPosition.y -
                         firstRectTransformMinPointPosition.y,
                         wishedPosition.z);
                 }
 
-                if (Math.Abs(firstRectTransformMinPointPosition.y - maskRetTransformMinPointPosition.y) < EPSILON &&
+                if (Math.Abs(firstRectTransformMinPointPosition.y - maskRectTransformMinPointPosition.y) < EPSILON &&
                     last != null && last.IsLast)
                 {
                     return null;
@@ -164,21 +164,21 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
                     last.RectTransform.TransformPoint(last.RectTransform.rect.max);
                 var simulatedLastRectTransformMaxPointPosition =
                     lastRectTransformMaxPointPosition + wishedPosition - rectContainerTransform.position;
-                var maskRetTransformMaxPointPosition =
+                var maskRectTransformMaxPointPosition =
                     rectMaskTransform.TransformPoint(rectMaskTransform.rect.max);
 
-                if (simulatedLastRectTransformMaxPointPosition.y < maskRetTransformMaxPointPosition.y)
+                if (simulatedLastRectTransformMaxPointPosition.y < maskRectTransformMaxPointPosition.y)
                 {
                     if (Input.GetMouseButton(0))
                         return new Vector3(wishedPosition.x,
-                            rectContainerTransform.position.y + maskRetTransformMaxPointPosition.y -
+                            rectContainerTransform.position.y + maskRectTransformMaxPointPosition.y -
                             lastRectTransformMaxPointPosition.y +
                             (float) Math.Tanh(simulatedLastRectTransformMaxPointPosition.y -
-                                              maskRetTransformMaxPointPosition.y),
+                                              maskRectTransformMaxPointPosition.y),
                             wishedPosition.z);
 
                     return new Vector3(wishedPosition.x,
-                        rectContainerTransform.position.y + maskRetTransformMaxPointPosition.y -
+                        rectContainerTransform.position.y + maskRectTransformMaxPointPosition.y -
                         lastRectTransformMaxPointPosition.y,
                         wishedPosition.z);
                 }

@@ -69,11 +69,11 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
             if (first != null && first.IsFirst)
             {
                 var firstRectTransformMaxPointPosition = first.RectTransform.TransformPoint(first.RectTransform.rect.max);
-                var maskRetTransformMaxPointPosition = rectMaskTransform.TransformPoint(rectMaskTransform.rect.max);
+                var maskRectTransformMaxPointPosition = rectMaskTransform.TransformPoint(rectMaskTransform.rect.max);
 
-                if (firstRectTransformMaxPointPosition.y < maskRetTransformMaxPointPosition.y)
+                if (firstRectTransformMaxPointPosition.y < maskRectTransformMaxPointPosition.y)
                 {
-                    var coords = (maskRetTransformMaxPointPosition - firstRectTransformMaxPointPosition);
+                    var coords = (maskRectTransformMaxPointPosition - firstRectTransformMaxPointPosition);
                     var maxPositiveClampedElasticity = rectMaskTransform
                         .TransformVector(0, ELASTICITY_DEFAULT_VALUE, 0)
                         .y;
@@ -86,7 +86,7 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
                         rectContainerTransform.position.z);
                 }
 
-                if (Math.Abs(firstRectTransformMaxPointPosition.y - maskRetTransformMaxPointPosition.y) < EPSILON && last != null &&
+                if (Math.Abs(firstRectTransformMaxPointPosition.y - maskRectTransformMaxPointPosition.y) < EPSILON && last != null &&
                     last.IsLast)
                 {
                     return null;
@@ -96,11 +96,11 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
             if (last != null && last.IsLast)
             {
                 var lastRectTransformMinPointPosition = last.RectTransform.TransformPoint(last.RectTransform.rect.min);
-                var maskRetTransformMinPointPosition = rectMaskTransform.TransformPoint(rectMaskTransform.rect.min);
+                var maskRectTransformMinPointPosition = rectMaskTransform.TransformPoint(rectMaskTransform.rect.min);
 
-                if (lastRectTransformMinPointPosition.y > maskRetTransformMinPointPosition.y)
+                if (lastRectTransformMinPointPosition.y > maskRectTransformMinPointPosition.y)
                 {
-                    var coords = (maskRetTransformMinPointPosition - lastRectTransformMinPointPosition);
+                    var coords = (maskRectTransformMinPointPosition - lastRectTransformMinPointPosition);
                     var maxPositiveClampedElasticity = rectMaskTransform
                         .TransformVector(0, ELASTICITY_DEFAULT_VALUE, 0).y;
 
@@ -124,27 +124,27 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
                     first.RectTransform.TransformPoint(first.RectTransform.rect.max);
                 var simulatedFirstRectTransformMaxPointPosition =
                     firstRectTransformMaxPointPosition + wishedPosition - rectContainerTransform.position;
-                var maskRetTransformMaxPointPosition =
+                var maskRectTransformMaxPointPosition =
                     rectMaskTransform.TransformPoint(rectMaskTransform.rect.max);
 
-                if (simulatedFirstRectTransformMaxPointPosition.y < maskRetTransformMaxPointPosition.y)
+                if (simulatedFirstRectTransformMaxPointPosition.y < maskRectTransformMaxPointPosition.y)
                 {
                     if (Input.GetMouseButton(0))
                         return new Vector3(
                             wishedPosition.x,
-                            rectContainerTransform.position.y + maskRetTransformMaxPointPosition.y -
+                            rectContainerTransform.position.y + maskRectTransformMaxPointPosition.y -
                             firstRectTransformMaxPointPosition.y +
                             (float) Math.Tanh(simulatedFirstRectTransformMaxPointPosition.y -
-                                              maskRetTransformMaxPointPosition.y),
+                                              maskRectTransformMaxPointPosition.y),
                             wishedPosition.z);
 
                     return new Vector3(wishedPosition.x,
-                        rectContainerTransform.position.y + maskRetTransformMaxPointPosition.y -
+                        rectContainerTransform.position.y + maskRectTransformMaxPointPosition.y -
                          firstRectTransformMaxPointPosition.y,
                         wishedPosition.z);
                 }
 
-                if (Math.Abs(firstRectTransformMaxPointPosition.y - maskRetTransformMaxPointPosition.y) < EPSILON &&
+                if (Math.Abs(firstRectTransformMaxPointPosition.y - maskRectTransformMaxPointPosition.y) < EPSILON &&
                     last != null && last.IsLast)
                 {
                     return null;
@@ -158,21 +158,21 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
                     last.RectTransform.TransformPoint(last.RectTransform.rect.min);
                 var simulatedLastRectTransformMinPointPosition =
                     lastRectTransformMinPointPosition + wishedPosition - rectContainerTransform.position;
-                var maskRetTransformMinPointPosition =
+                var maskRectTransformMinPointPosition =
                     rectMaskTransform.TransformPoint(rectMaskTransform.rect.min);
 
-                if (simulatedLastRectTransformMinPointPosition.y > maskRetTransformMinPointPosition.y)
+                if (simulatedLastRectTransformMinPointPosition.y > maskRectTransformMinPointPosition.y)
                 {
                     if (Input.GetMouseButton(0))
                         return new Vector3(wishedPosition.x,
-                            rectContainerTransform.position.y + maskRetTransformMinPointPosition.y -
+                            rectContainerTransform.position.y + maskRectTransformMinPointPosition.y -
                             lastRectTransformMinPointPosition.y +
                             (float) Math.Tanh(simulatedLastRectTransformMinPointPosition.y -
-                                              maskRetTransformMinPointPosition.y),
+                                              maskRectTransformMinPointPosition.y),
                             wishedPosition.z);
 
                     return new Vector3(wishedPosition.x,
-                        rectContainerTransform.position.y + maskRetTransformMinPointPosition.y -
+                        rectContainerTransform.position.y + maskRectTransformMinPointPosition.y -
                         lastRectTransformMinPointPosition.y,
                         wishedPosition.z);
                 }

@@ -7,7 +7,7 @@ using Zenject;
 
 namespace Transitions.Streams
 {
-    public class InGameToLevelMenuSteam : AbstractHotStream<Unit>, IInGameToLevelMenuSteam
+    public class InGameToLevelMenuStream : AbstractHotStream<Unit>, IInGameToLevelMenuStream
     {
         [Inject(Id = "Pause/BackToMenu")] private Button backToMenuButton;
         [Inject] private ICurrentGameStateProperty currentGameStateProperty;

@@ -9,7 +9,7 @@ using Observable = UniRx.Observable;
 
 namespace ElveMex.Scripts.Game.Stream
 {
-    public class EndGameTriggerSream : AbstractHotStream<Unit>, IEndGameTriggerStream
+    public class EndGameTriggerStream : AbstractHotStream<Unit>, IEndGameTriggerStream
     {
         [Inject(Id = "ShapeFiller")] private ShapeFillerScript shapeFillerScript;
 

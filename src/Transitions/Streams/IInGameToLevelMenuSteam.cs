@@ -1,8 +1,0 @@
-using UniRx;
-
-namespace Transitions.Streams
-{
-    public interface IInGameToLevelMenuSteam : IObservable<Unit>
-    {
-    }
-}

@@ -1,0 +1,8 @@
+using UniRx;
+
+namespace Transitions.Streams
+{
+    public interface IInGameToLevelMenuStream : IObservable<Unit>
+    {
+    }
+}
