@@ -62,9 +62,9 @@ namespace Common.Collections
         
         public static Optional<T> FirstOptional<T>(
             this IEnumerable<T> source,
-            Func<T, bool> selector) 
+            Func<T, bool> predicate) 
         {
-            return source.Where(item => selector(item)).Select(item => item.OfNullable()).FirstOrDefault();
+            return source.Where(item => predicate(item)).Select(item => item.OfNullable()).FirstOrDefault();
         }
     }
 }

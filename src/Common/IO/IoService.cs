@@ -17,8 +17,8 @@ namespace Common.IO
 
         public void WriteDataToFile(string data, string path)
         {
-            using var sr = new StreamWriter(path);
-            sr.Write(data);
+            using var sw = new StreamWriter(path);
+            sw.Write(data);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Common.Web
     {
         public IObservable<byte[]> Get(string url)
         {
-            return Observable.FromCoroutine<byte[]>((observable, cancel) => FetchBytes(url, observable, cancel));
+            return Observable.FromCoroutine<byte[]>((observer, cancel) => FetchBytes(url, observer, cancel));
         }
 
         private static IEnumerator FetchBytes(string url, IObserver<byte[]> observer, CancellationToken cancel)

@@ -12,7 +12,7 @@ namespace Common.Web
     {
         public IObservable<string> Get(string url)
         {
-            return Observable.FromCoroutine<string>((observable, cancel) => FetchText(url, observable, cancel));
+            return Observable.FromCoroutine<string>((observer, cancel) => FetchText(url, observer, cancel));
         }
 
         private static IEnumerator FetchText(string url, IObserver<string> observer, CancellationToken cancel)

@@ -21,7 +21,7 @@ namespace FirebaseTag.Controllers
         [Inject]
         private IAdinCubeRewardedResultStream<TSourceInfo> adinCubeRewardedResultStream;
         [Inject]
-        private ICurrentGameStateProperty currentMenuStateProperty;
+        private ICurrentGameStateProperty currentGameStateProperty;
         [Inject]
         private IGetFirebaseRewardedTagInfoForAdService<TSourceInfo> getFirebaseRewardedTagInfoForAdService;
 
@@ -40,7 +40,7 @@ namespace FirebaseTag.Controllers
                     ).Select(type => new Parameter[]
                     {
                         new Parameter("ad_type", AdHelper.GetParameterString(type)),
-                        new Parameter("post_screen", currentMenuStateProperty.CurrentGameState.Value.ToString()),
+                        new Parameter("post_screen", currentGameStateProperty.CurrentGameState.Value.ToString()),
                         new Parameter("video_type", string.Empty),
                         new Parameter("ad_network", AdHelper.GetLastNetwork(type)),
                     }),

@@ -21,7 +21,7 @@ namespace FirebaseTag.Controllers
         [Inject]
         private IAdinCubeRewardedResultStream<TSourceInfo> adinCubeRewardedResultStream;
         [Inject]
-        private ICurrentGameStateStream currentMenuStateStream;
+        private ICurrentGameStateStream currentGameStateStream;
         [Inject]
         private IGetFirebaseRewardedTagInfoForAdService<TSourceInfo> getFirebaseRewardedTagInfoForAdService;
 
@@ -32,7 +32,7 @@ namespace FirebaseTag.Controllers
                 return;
             }
             adinCubeRewardedResultStream.Where(result => result.ResultType == AdinCubeRewardedResultType.Error)
-                .WithLatestFrom(currentMenuStateStream, (infos, menuState) => new Parameter[]
+                .WithLatestFrom(currentGameStateStream, (infos, gameState) => new Parameter[]
                 {
                     new Parameter("ad_type", AdHelper.GetParameterString(AdType.RewardedVideo)),
                     new Parameter("post_screen", string.Empty),
@@ -43,10 +43,10 @@ namespace FirebaseTag.Controllers
             Observable.Merge(
                     adinCubeBannerErrorStream.Select(_ => AdType.Banner),
                     adinCubeInterstitialErrorStream.Select(_ => AdType.Interstitial))
-                .WithLatestFrom(currentMenuStateStream, (type, menuState) => new Parameter[]
+                .WithLatestFrom(currentGameStateStream, (type, gameState) => new Parameter[]
                 {
                     new Parameter("ad_type", AdHelper.GetParameterString(type)),
-                    new Parameter("post_screen", menuState.ToString()),
+                    new Parameter("post_screen", gameState.ToString()),
                     new Parameter("video_type", string.Empty),
                     new Parameter("ad_network", AdHelper.GetLastNetwork(type)),
                 }).Subscribe(parameters => FirebaseAnalytics.LogEvent("advertisement_display_failed", parameters))

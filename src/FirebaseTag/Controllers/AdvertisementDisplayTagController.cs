@@ -19,13 +19,13 @@ namespace FirebaseTag.Controllers
         [Inject]
         private IAdinCubeInterstitialShownStream adinCubeInterstitialShownStream;
         [Inject]
-        private IAdinCubeRewardedShownWithInfoStream<TSourceInfo> wantToShowRewardedStream;
+        private IAdinCubeRewardedShownWithInfoStream<TSourceInfo> rewardedShownWithInfoStream;
         [Inject]
         private IAdinCubeBannerShownStream adinCubeBannerShownStream;
         [Inject]
         private IAdinCubeRewardedShownStream adinCubeRewardedShownStream;
         [Inject]
-        private ICurrentGameStateStream currentMenuStateStream;
+        private ICurrentGameStateStream currentGameStateStream;
         [Inject]
         private IGetFirebaseRewardedTagInfoForAdService<TSourceInfo> getFirebaseRewardedTagInfoForAdService;
 
@@ -41,14 +41,14 @@ namespace FirebaseTag.Controllers
                     Observable.Merge(
                         adinCubeBannerShownStream.Select(_ => AdType.Banner),
                         adinCubeInterstitialShownStream.Select(_ => AdType.Interstitial)
-                    ).WithLatestFrom(currentMenuStateStream, (type, menuState) => Application.isEditor ? new Parameter[0] : new Parameter[]
+                    ).WithLatestFrom(currentGameStateStream, (type, gameState) => Application.isEditor ? new Parameter[0] : new Parameter[]
                     {
                         new Parameter("ad_type", AdHelper.GetParameterString(type)),
-                        new Parameter("post_screen", menuState.ToString()),
+                        new Parameter("post_screen", gameState.ToString()),
                         new Parameter("video_type", string.Empty),
                         new Parameter("ad_network", AdHelper.GetLastNetwork(type)),
                     }),
-                    wantToShowRewardedStream.Select(sourceInfo => Application.isEditor ? new Parameter[0] : new Parameter[]
+                    rewardedShownWithInfoStream.Select(sourceInfo => Application.isEditor ? new Parameter[0] : new Parameter[]
                     {
                         new Parameter("ad_type", AdHelper.GetParameterString(AdType.RewardedVideo)),
                         new Parameter("post_screen", string.Empty),

@@ -23,7 +23,7 @@ namespace Transitions.Controllers
                 .AddTo(Disposable);
 
             Observable.Merge(wantToRetryLastCompletedLevelStream, wantToPlayNextLevelStream)
-                .Do(result => ShowRestartGame())
+                .Do(_ => ShowRestartGame())
                 .Subscribe()
                 .AddTo(Disposable);
 

@@ -26,7 +26,7 @@ namespace Transitions.Streams
                     wantToRetryLastCompletedLevelStream,
                     wantToPlayNextLevelStream,
                     selectedLevelFromMenuStream
-                        .Select(save => save.LevelConfiguration))
+                        .Select(startGame => startGame.LevelConfiguration))
                 .WithLatestFrom(lastUserSaveDataStream, 
                     (configuration, data) => GetStartGameData(configuration, data));
         }

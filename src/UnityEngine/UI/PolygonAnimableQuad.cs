@@ -46,14 +46,14 @@ namespace UnityEngine.UI
 			Color32 color = base.color;
 			vh.Clear();
 			Vector2 uv = new Vector2(0f, 0f);
-			float x = pixelAdjustedRect.x;
-			float num = pixelAdjustedRect.x + pixelAdjustedRect.width;
-			float num2 = pixelAdjustedRect.y + pixelAdjustedRect.height;
-			float y = pixelAdjustedRect.y;
-			vh.AddVert(new Vector3(x, num2, 0f) + topLeft, color, uv);
-			vh.AddVert(new Vector3(num, num2, 0f) + topRight, color, uv);
-			vh.AddVert(new Vector3(num, y, 0f) + bottomRight, color, uv);
-			vh.AddVert(new Vector3(x, y, 0f) + bottomLeft, color, uv);
+			float left = pixelAdjustedRect.x;
+			float right = pixelAdjustedRect.x + pixelAdjustedRect.width;
+			float top = pixelAdjustedRect.y + pixelAdjustedRect.height;
+			float bottom = pixelAdjustedRect.y;
+			vh.AddVert(new Vector3(left, top, 0f) + topLeft, color, uv);
+			vh.AddVert(new Vector3(right, top, 0f) + topRight, color, uv);
+			vh.AddVert(new Vector3(right, bottom, 0f) + bottomRight, color, uv);
+			vh.AddVert(new Vector3(left, bottom, 0f) + bottomLeft, color, uv);
 			vh.AddTriangle(0, 1, 2);
 			vh.AddTriangle(0, 2, 3);
 		}

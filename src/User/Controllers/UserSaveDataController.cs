@@ -1,3 +1,4 @@
+using Common.IO;
 using Common.Zenject;
 using Newtonsoft.Json;
 using UniRx;
@@ -5,14 +6,12 @@ using User.Models;
 using User.Streams;
 using Zenject;
 
-using IoService = Common.IO.IIoService;
-
 namespace User.Controllers
 {
     public class UserSaveDataController<TLevelSaveData> : AbstractController
     {
         [Inject] private IUserSaveDataToSaveStream<TLevelSaveData> userSaveDataToSaveStream;
-        [Inject] private IoService ioService;
+        [Inject] private IIoService ioService;
 
         protected override void InitializeController()
         {

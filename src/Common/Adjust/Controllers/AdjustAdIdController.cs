@@ -17,7 +17,7 @@ namespace Common.Adjust.Controllers
     public class AdjustAdIdController : AbstractController, IAdjustAdIdController
     {
         [Inject]
-        private IObservable<AdjustInitializedInfo> adjustInitializedInfo;
+        private IObservable<AdjustInitializedInfo> adjustInitializedStream;
 
         /// <summary>
         /// Holds null until the first ID arrives.
@@ -33,7 +33,7 @@ namespace Common.Adjust.Controllers
             // The first poll runs about 10 frames after the signal, because DelayFrame(5) sits on
             // top of a 5-frame interval. Polls then repeat every 5 frames, and First ends them at
             // the first non-empty ID.
-            adjustInitializedInfo
+            adjustInitializedStream
                 .Subscribe(_ =>
                 {
                     (Application.isEditor ? Observable.Return("editor") : Observable

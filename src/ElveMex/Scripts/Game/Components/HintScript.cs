@@ -50,7 +50,7 @@ namespace ElveMex.Scripts.Game.Components
         {
             allowManualGameStateChangeController.SetAllowChange(false);
             float posPer = position * parentShapeImage.rect.height / 1022;
-            Vector3 arrowPositionZ = GetArrowPosition(posPer);
+            Vector3 arrowScale = GetArrowPosition(posPer);
 
             hintLine1Image.alpha = 1;
             hintLine2Image.alpha = 1;
@@ -79,7 +79,7 @@ namespace ElveMex.Scripts.Game.Components
                 .Insert(GetAnimationStart(5), hintLine2Image.DOFade(0, animationDurations[6]))
                 .Insert(GetAnimationStart(5), elveMexTransform.DOScale(1, animationDurations[7]).SetEase(Ease.OutElastic))
                 .Insert(GetAnimationStart(5), elveMexTransform.DOLocalRotate(new Vector3(0, 0, 0), animationDurations[8]))
-                .Insert(GetAnimationStart(5), arrowTransform.DOScale(arrowPositionZ, animationDurations[9]))
+                .Insert(GetAnimationStart(5), arrowTransform.DOScale(arrowScale, animationDurations[9]))
                 .Play()
                 .OnKill(() =>
                 {

@@ -9,11 +9,11 @@ namespace ElveMex.Scripts.Game.Stream
 {
     public class WantToShowHintStream : AbstractHotStream<Unit>, IWantToShowHintStream
     {
-        [Inject] private IObservable<PopupState<HintRewardedConfirmationPopup>> hintRewardedPopupCurrentStateStream;
+        [Inject] private IObservable<PopupState<HintRewardedConfirmationPopup>> hintRewardedConfirmationPopupStateStream;
 
         protected override IObservable<Unit> Describe()
         {
-            return hintRewardedPopupCurrentStateStream
+            return hintRewardedConfirmationPopupStateStream
                 .Where(infos =>
                     infos.ClosingReason != PopupClosingReason.NotClosedByUser &&
                     infos.TransitionState == PopupTransitionState.Closed)

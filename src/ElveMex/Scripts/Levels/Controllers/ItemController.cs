@@ -28,7 +28,7 @@ namespace ElveMex.Scripts.Levels.Controllers
     {
         private readonly CompositeDisposable disposable = new CompositeDisposable();
         [Inject]
-        private IReactiveMemoryPoolItemSpawnedStream<CategoryItemExposer> reactiveMemoryPoolItemCreatedStream;
+        private IReactiveMemoryPoolItemSpawnedStream<CategoryItemExposer> reactiveMemoryPoolItemSpawnedStream;
 
         [Inject]
         private IReactiveMemoryPoolItemDespawnedStream<CategoryItemExposer> reactiveMemoryPoolItemDespawnedStream;
@@ -52,7 +52,7 @@ namespace ElveMex.Scripts.Levels.Controllers
         public void Initialize()
         {
             reactiveMemoryPoolItemDespawnedStream
-                .Merge(reactiveMemoryPoolItemCreatedStream)
+                .Merge(reactiveMemoryPoolItemSpawnedStream)
                 .Do(DisableComponents)
                 .Subscribe()
                 .AddTo(disposable);

@@ -18,7 +18,7 @@ namespace ElveMex.Scripts.Levels.Streams
         private const float MinimumDeltaForDragging = 10f;
         
         [Inject]
-        private IReactiveMemoryPoolItemSpawnedStream<CategoryItemExposer> reactiveMemoryPoolItemCreatedStream = default!;
+        private IReactiveMemoryPoolItemSpawnedStream<CategoryItemExposer> reactiveMemoryPoolItemSpawnedStream = default!;
         [Inject]
         private IReactiveMemoryPoolItemDespawnedStream<CategoryItemExposer> reactiveMemoryPoolItemDespawnedStream = default!;
         [Inject]

@@ -62,16 +62,16 @@ namespace ElveMex.Scripts.Levels.Streams {
     private static IndexGameConfigurationAndUserData GetListData(IGameConfiguration<LevelConfigData> configuration, 
                                                                              UserSaveData<float> data, 
                                                                              ILevelConfiguration<LevelConfigData> currentLevel) {
-      var gameplays = configuration.LevelConfigurations.Values.GroupBy(lvl => lvl.CategoryId).ToList();
-      var combine = gameplays.SelectMany((grouping, i) => SelectConfiguration(grouping, i, currentLevel));
+      var levelsByCategory = configuration.LevelConfigurations.Values.GroupBy(lvl => lvl.CategoryId).ToList();
+      var listItems = levelsByCategory.SelectMany((grouping, i) => SelectConfiguration(grouping, i, currentLevel));
       var initialIndex = 0;
-      foreach (var levelConfiguration in gameplays) {
-        if (currentLevel.CategoryId == levelConfiguration.Key) {
-          initialIndex += (currentLevel.LevelIndex - levelConfiguration.First().LevelIndex) / ElementCountPerLine;
+      foreach (var categoryLevels in levelsByCategory) {
+        if (currentLevel.CategoryId == categoryLevels.Key) {
+          initialIndex += (currentLevel.LevelIndex - categoryLevels.First().LevelIndex) / ElementCountPerLine;
           break;
         }
 
-        initialIndex += (levelConfiguration.Count() + ElementCountPerLine - 1) / ElementCountPerLine + 1;
+        initialIndex += (categoryLevels.Count() + ElementCountPerLine - 1) / ElementCountPerLine + 1;
       }
 
       var toCurrent = currentLevel.LevelIndex != configuration.LevelConfigurations.Count
@@ -80,7 +80,7 @@ namespace ElveMex.Scripts.Levels.Streams {
                                 .Select(save => EndGameStatusHelper.IsWinningStatus(save.LevelStatus) ? Optionals.Empty<ILevelConfiguration<LevelConfigData>>() : Optionals.Of(currentLevel))
                                 .GetValueOrElseGet(() => Optionals.Of(currentLevel));
       return new IndexGameConfigurationAndUserData {
-          Configurations = combine.ToList(),
+          Configurations = listItems.ToList(),
           UserSaveData = data,
           MinElementSize = MinimumElementSize,
           UserCurrentLevel = toCurrent,
@@ -89,13 +89,13 @@ namespace ElveMex.Scripts.Levels.Streams {
     }
 
     private static IEnumerable<LevelOrCategory<LevelConfigData>>
-        SelectConfiguration(IGrouping<string, ILevelConfiguration<LevelConfigData>> levelConfiguration, int index, ILevelConfiguration<LevelConfigData> currentLevel) {
+        SelectConfiguration(IGrouping<string, ILevelConfiguration<LevelConfigData>> categoryLevels, int index, ILevelConfiguration<LevelConfigData> currentLevel) {
       var result = new List<LevelOrCategory<LevelConfigData>> {
-          new LevelOrCategory<LevelConfigData>(new CategoryConfiguration<LevelConfigData>(index, levelConfiguration.Key, levelConfiguration.ToList()))
+          new LevelOrCategory<LevelConfigData>(new CategoryConfiguration<LevelConfigData>(index, categoryLevels.Key, categoryLevels.ToList()))
       };
 
       var countLevels = 0;
-      result.AddRange(levelConfiguration.GroupBy(lvl => countLevels++ / 3).Select(levels => new LevelOrCategory<LevelConfigData>(levels.ToList())));
+      result.AddRange(categoryLevels.GroupBy(lvl => countLevels++ / ElementCountPerLine).Select(levels => new LevelOrCategory<LevelConfigData>(levels.ToList())));
       return result;
     }
   }

@@ -14,14 +14,14 @@ namespace ElveMex.Scripts.Popup.Controllers {
     private IUserAccountAndPreferencesController userAccountAndPreferencesController;
 
     [Inject(Id = "Pause/MusicToggle")]
-    private ToggleButtonScript optionsMenuMusicToggle;
+    private ToggleButtonScript pauseMenuMusicToggle;
 
     [Inject(Id = "Pause/SfxToggle")]
-    private ToggleButtonScript optionsMenuSfxToggle;
+    private ToggleButtonScript pauseMenuSfxToggle;
 
     protected override RectTransform GetContent() {
-      optionsMenuMusicToggle.SetNewStatus(userAccountAndPreferencesController.MusicEnabled.Value.Enabled);
-      optionsMenuSfxToggle.SetNewStatus(userAccountAndPreferencesController.SoundEffectsEnabled.Value.Enabled);
+      pauseMenuMusicToggle.SetNewStatus(userAccountAndPreferencesController.MusicEnabled.Value.Enabled);
+      pauseMenuSfxToggle.SetNewStatus(userAccountAndPreferencesController.SoundEffectsEnabled.Value.Enabled);
       return content;
     }
 

@@ -18,7 +18,7 @@ namespace ElveMex.Scripts.UserPreferences.Controllers
     [Zenject.Inject(Id = "PrivacyPolicy/PrivacyToggle")]
     private ToggleButtonScript toggleButton;
     [Zenject.Inject]
-    private IObservable<GdprConsentType> gdprConsentTypeToStoreStream;
+    private IObservable<GdprConsentType> gdprConsentTypeStream;
     #endregion
 
     protected override void InitializeController()
@@ -30,7 +30,7 @@ namespace ElveMex.Scripts.UserPreferences.Controllers
             .Get("PrivacyPolicy_BottomText_Hyperlink"));
         })
         .AddTo(this.Disposable);
-      this.gdprConsentTypeToStoreStream.Subscribe(consent =>
+      this.gdprConsentTypeStream.Subscribe(consent =>
           this.toggleButton.SetNewStatus(consent.ConsentType != global::Ad.Entities.ConsentType.No))
       .AddTo(this.Disposable);
     }

@@ -13,7 +13,7 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
     {
         private IObservable<Vector3> stream;
 
-        [Inject] private IContainerPositionWithInertiaStream containerPositionStream;
+        [Inject] private IContainerPositionWithInertiaStream containerPositionWithInertiaStream;
         [Inject] private IContainerPositionCorrectionStream containerPositionCorrectionStream;
         [Inject(Id = "InfiniteRxScrollList/Container")] private RectTransform rectContainerTransform;
         [Inject(Id = "InfiniteRxScrollList/Mask")] private RectTransform rectMaskTransform;
@@ -68,7 +68,7 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Streams
                                         .Where(_ => Input.GetMouseButtonUp(0)));
                             })
                     ),
-                    containerPositionStream
+                    containerPositionWithInertiaStream
                 );
             }
 
