@@ -17,9 +17,8 @@ namespace Common.Component
         {
             get
             {
-                Rect screenArea = new Rect(Screen.safeArea.x, Screen.safeArea.y + adInCubeBannerHeight,
+                return new Rect(Screen.safeArea.x, Screen.safeArea.y + adInCubeBannerHeight,
                 Screen.safeArea.width, Screen.safeArea.height - adInCubeBannerHeight);
-                return screenArea;
             }
         } 
 

@@ -24,7 +24,7 @@ namespace FirebaseTag.Controllers
                 return;
             }
             gameCompletedStream.Subscribe(result => FirebaseAnalytics.LogEvent("game_ended",
-                    new Parameter("level_index", (long)result.CompletedLevel.LevelIndex),
+                    new Parameter("level_index", result.CompletedLevel.LevelIndex),
                     new Parameter("level_id", result.CompletedLevel.Id),
                     new Parameter("result", result.UserLevelStatus.ToString()),
                     new Parameter("value", result.ResultData.ToString())))

@@ -23,7 +23,7 @@ namespace FirebaseTag.Controllers
                 return;
             }
             startGameStream.Subscribe(data => FirebaseAnalytics.LogEvent("game_started",
-                    new Parameter("level_index", (long)data.LevelConfiguration.LevelIndex),
+                    new Parameter("level_index", data.LevelConfiguration.LevelIndex),
                     new Parameter("level_id", data.LevelConfiguration.Id)))
                 .AddTo(Disposable);
         }

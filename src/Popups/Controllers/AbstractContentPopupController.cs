@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Common.Zenject;
 using ElveMex.Scripts.Popup.Models;
 using Localization.Contracts;
@@ -24,7 +23,7 @@ namespace Popups.Controllers
 		private readonly Canvas popupCanvas;
 
 		[Inject(Id = "ContentPopup/Root")]
-		private readonly RectTransform choicePopupRoot;
+		private readonly RectTransform contentPopupRoot;
 
 		[Inject(Id = "ContentPopup/Title")]
 		private readonly TextMeshProUGUI titleText;
@@ -66,10 +65,10 @@ namespace Popups.Controllers
 
 		protected override void InitializeController()
 		{
-			ObservableExtensions.Subscribe<PopupState<T>>(Observable.Do<PopupState<T>>((IObservable<PopupState<T>>)this.popupStateStream, (Action<PopupState<T>>)delegate(PopupState<T> infos)
+			ObservableExtensions.Subscribe<PopupState<T>>(Observable.Do<PopupState<T>>(this.popupStateStream, delegate(PopupState<T> popupState)
 			{
-				this.SetPopup(infos);
-			})).AddTo((ICollection<IDisposable>)base.Disposable);
+				this.SetPopup(popupState);
+			})).AddTo(base.Disposable);
 		}
 
 		private void CleanPopup()
@@ -84,23 +83,23 @@ namespace Popups.Controllers
 			}
 		}
 
-		private void SetPopup(PopupState<T> infos)
+		private void SetPopup(PopupState<T> popupState)
 		{
-			bool flag = infos.TransitionState != PopupTransitionState.Closed;
-			this.choicePopupRoot.gameObject.SetActive(flag);
-			this.popupCamera.enabled = flag;
-			this.popupCanvas.enabled = flag;
-			if (infos.TransitionState == PopupTransitionState.Opening)
+			bool isVisible = popupState.TransitionState != PopupTransitionState.Closed;
+			this.contentPopupRoot.gameObject.SetActive(isVisible);
+			this.popupCamera.enabled = isVisible;
+			this.popupCanvas.enabled = isVisible;
+			if (popupState.TransitionState == PopupTransitionState.Opening)
 			{
 				this.CleanPopup();
 				this.SetContent();
 				this.SetFooter();
-				this.SetButtons(infos);
+				this.SetButtons(popupState);
 				this.titleText.text = this.GetTitle();
 				this.titleText2.text = this.GetTitle2();
-				LayoutRebuilder.ForceRebuildLayoutImmediate(this.choicePopupRoot);
+				LayoutRebuilder.ForceRebuildLayoutImmediate(this.contentPopupRoot);
 			}
-			else if (infos.TransitionState == PopupTransitionState.Closed && infos.ClosingReason != 0)
+			else if (popupState.TransitionState == PopupTransitionState.Closed && popupState.ClosingReason != PopupClosingReason.NotClosedByUser)
 			{
 				this.ResetContent();
 				this.ResetFooter();
@@ -109,7 +108,7 @@ namespace Popups.Controllers
 
 		private void SetButtons(PopupState<T> popupState)
 		{
-			this.contentPopupScript.SetButtonRootVisible((int)popupState.PopupButtons > 2);
+			this.contentPopupScript.SetButtonRootVisible(popupState.PopupButtons > PopupButton.Close);
 			this.okButton.gameObject.SetActive((popupState.PopupButtons & PopupButton.Ok) == PopupButton.Ok);
 			this.cancelButton.gameObject.SetActive((popupState.PopupButtons & PopupButton.Cancel) == PopupButton.Cancel);
 			if ((popupState.PopupButtons & PopupButton.Ok) == PopupButton.Ok)
@@ -145,14 +144,12 @@ namespace Popups.Controllers
 
 		protected virtual float GetContentHeight()
 		{
-			RectTransform content = this.GetContent();
-			return content.rect.height;
+			return this.GetContent().rect.height;
 		}
 
 		protected virtual void ResetContent()
 		{
-			RectTransform content = this.GetContent();
-			this.ResetContent(content);
+			this.ResetContent(this.GetContent());
 		}
 
 		private void ResetContent(Component content)
@@ -181,10 +178,10 @@ namespace Popups.Controllers
 			return string.Empty;
 		}
 
-		private void SetFooter(RectTransform content)
+		private void SetFooter(RectTransform footer)
 		{
-			content.gameObject.SetActive(true);
-			this.contentPopupScript.SetFooter(content, content.rect.height);
+			footer.gameObject.SetActive(true);
+			this.contentPopupScript.SetFooter(footer, footer.rect.height);
 		}
 
 		protected virtual RectTransform GetFooter()
@@ -194,12 +191,12 @@ namespace Popups.Controllers
 
 		protected virtual string GetOkButtonKey()
 		{
-			return "Popup_Ok";
+			return OkTextKey;
 		}
 
 		protected virtual string GetCancelButtonKey()
 		{
-			return "Popup_Cancel";
+			return CancelTextKey;
 		}
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using Configuration.Streams;
 using Common.Zenject;
@@ -49,47 +48,47 @@ namespace PluginsAdditions.PluginInitializationOrder.Controllers
 		private readonly IObservable<AdjustInitializedInfo> adjustInitializedStream;
 
 		[Inject]
-		private readonly ICurrentGameStateStream currentMenuStateStream;
+		private readonly ICurrentGameStateStream currentGameStateStream;
 
 		private Stopwatch stopwatch = new Stopwatch();
 
 		protected override void InitializeController()
 		{
-			ObservableExtensions.Subscribe<GameState>(Observable.First<GameState>(Observable.Where<GameState>((IObservable<GameState>)this.currentMenuStateStream, (Func<GameState, bool>)((GameState gameState) => gameState == GameState.Loading))), (Action<GameState>)delegate
+			ObservableExtensions.Subscribe<GameState>(Observable.First<GameState>(Observable.Where<GameState>(this.currentGameStateStream, (GameState gameState) => gameState == GameState.Loading)), delegate
 			{
 				this.stopwatch.Reset();
 				this.stopwatch.Start();
 				this.wantToInitializeLocalizationSubject.OnNext(default(WantToInitializeLocalizationInfo));
-			}).AddTo((ICollection<IDisposable>)base.Disposable);
-			ObservableExtensions.Subscribe<LocalizationInitializedInfo>(Observable.First<LocalizationInitializedInfo>(this.localizationInitializedStream), (Action<LocalizationInitializedInfo>)delegate(LocalizationInitializedInfo _)
+			}).AddTo(base.Disposable);
+			ObservableExtensions.Subscribe<LocalizationInitializedInfo>(Observable.First<LocalizationInitializedInfo>(this.localizationInitializedStream), delegate(LocalizationInitializedInfo _)
 			{
 				this.PrintPluginInitializationTiming<LocalizationInitializedInfo>();
 				this.stopwatch.Start();
 				this.wantToInitializeAdjustSubject.OnNext(default(WantToInitializeAdjustInfo));
-			}).AddTo((ICollection<IDisposable>)base.Disposable);
-			ObservableExtensions.Subscribe<AdjustInitializedInfo>(Observable.First<AdjustInitializedInfo>(this.adjustInitializedStream), (Action<AdjustInitializedInfo>)delegate(AdjustInitializedInfo _)
+			}).AddTo(base.Disposable);
+			ObservableExtensions.Subscribe<AdjustInitializedInfo>(Observable.First<AdjustInitializedInfo>(this.adjustInitializedStream), delegate(AdjustInitializedInfo _)
 			{
 				this.PrintPluginInitializationTiming<AdjustInitializedInfo>();
 				this.stopwatch.Start();
 				this.wantToInitializeFirebaseSubject.OnNext(default(WantToInitializeFirebaseInfo));
-			}).AddTo((ICollection<IDisposable>)base.Disposable);
-			ObservableExtensions.Subscribe<FirebaseInitializedInfo>(Observable.First<FirebaseInitializedInfo>(this.firebaseInitializedStream), (Action<FirebaseInitializedInfo>)delegate(FirebaseInitializedInfo _)
+			}).AddTo(base.Disposable);
+			ObservableExtensions.Subscribe<FirebaseInitializedInfo>(Observable.First<FirebaseInitializedInfo>(this.firebaseInitializedStream), delegate(FirebaseInitializedInfo _)
 			{
 				this.PrintPluginInitializationTiming<FirebaseInitializedInfo>();
 				this.stopwatch.Start();
 				this.wantToFetchRemoteConfigSubject.OnNext(default(WantToFetchRemoteConfig));
-			}).AddTo((ICollection<IDisposable>)base.Disposable);
-			ObservableExtensions.Subscribe<Unit>(Observable.First<Unit>((IObservable<Unit>)this.configurationReadyStream), (Action<Unit>)delegate
+			}).AddTo(base.Disposable);
+			ObservableExtensions.Subscribe<Unit>(Observable.First<Unit>(this.configurationReadyStream), delegate
 			{
 				this.PrintPluginInitializationTiming<IConfigurationReadyStream>();
 				this.stopwatch.Start();
 				this.wantToInitializeAdinCubeSubject.OnNext(default(WantToInitializeAdinCubeInfo));
-			}).AddTo((ICollection<IDisposable>)base.Disposable);
-			ObservableExtensions.Subscribe<AdinCubeInitializedInfo>(Observable.First<AdinCubeInitializedInfo>(this.adinCubeInitializedStream), (Action<AdinCubeInitializedInfo>)delegate
+			}).AddTo(base.Disposable);
+			ObservableExtensions.Subscribe<AdinCubeInitializedInfo>(Observable.First<AdinCubeInitializedInfo>(this.adinCubeInitializedStream), delegate
 			{
 				this.PrintPluginInitializationTiming<AdinCubeInitializedInfo>();
 				this.loadingCompletedSubject.OnNext(Unit.Default);
-			}).AddTo((ICollection<IDisposable>)base.Disposable);
+			}).AddTo(base.Disposable);
 		}
 
 		private void PrintPluginInitializationTiming<T>()

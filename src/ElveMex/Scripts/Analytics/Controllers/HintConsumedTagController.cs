@@ -23,7 +23,7 @@ namespace ElveMex.Scripts.Analytics.Controllers
                                 .Subscribe(configuration =>
                                             {
                                                 FirebaseAnalytics.LogEvent("hint_consumed", 
-                                                                           new Parameter("level_index", (long)configuration.LevelIndex), 
+                                                                           new Parameter("level_index", configuration.LevelIndex), 
                                                                            new Parameter("level_id",    configuration.Id),
                                                                            new Parameter("source",      AdHelper.GetParameterString(AdType.RewardedVideo)));
                                             })

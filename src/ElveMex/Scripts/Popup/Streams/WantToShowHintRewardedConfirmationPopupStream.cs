@@ -18,7 +18,7 @@ namespace ElveMex.Scripts.Popup.Streams
     protected override IObservable<WantToShowPopup<HintRewardedConfirmationPopup>> Describe()
     {
       return adInCubeRewardedResultStream.Where(info =>
-          (RewardedAdSourceType) info.SourceInfo == RewardedAdSourceType.InGameHint &&
+          info.SourceInfo == RewardedAdSourceType.InGameHint &&
           info.ResultType == AdinCubeRewardedResultType.Completed)
         .Select(_ => new WantToShowPopup<HintRewardedConfirmationPopup>(
           default, PopupButton.Ok, PopupType.Text));

@@ -76,9 +76,8 @@ namespace ElveMex.Scripts.UserPreferences.Controllers
         this.hintScript.audios.ForEach(audio => audio.enabled = this
           .userAccountAndPreferencesController.SoundEffectsEnabled.Value.Enabled);
       }).AddTo(this.Disposable);
-      foreach (var b in this.soundManagerScript.SfxBindings)
+      foreach (var bind in this.soundManagerScript.SfxBindings)
       {
-        SoundButtonBind bind = b;
         Observable.Merge(bind.Buttons.Select(x => x.OnClickAsObservable()))
           .Subscribe(_ => this.audioSource.PlayOneShot(bind.AudioSource))
           .AddTo(this.Disposable);

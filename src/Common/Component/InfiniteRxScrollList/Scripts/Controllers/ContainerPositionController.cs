@@ -23,8 +23,7 @@ namespace Common.Component.InfiniteRxScrollList.Scripts.Controllers
                 .Do(position =>
                 {
                     var containerPosition = containerTransform.position;
-                    var positionTransform = new Vector3(containerPosition.x, position.y, containerPosition.z);
-                    containerTransform.position = positionTransform;
+                    containerTransform.position = new Vector3(containerPosition.x, position.y, containerPosition.z);
                 })
                 .Subscribe()
                 .AddTo(disposable);

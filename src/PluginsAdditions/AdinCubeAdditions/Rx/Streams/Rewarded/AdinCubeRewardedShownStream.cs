@@ -14,13 +14,13 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Streams.Rewarded
 		{
 			if (this.stream == null)
 			{
-				this.stream = Observable.FromEvent<AdinCubeRewardedEventManager.OnAdShownDelegate>((Func<Action, AdinCubeRewardedEventManager.OnAdShownDelegate>)((Action action) => (AdinCubeRewardedEventManager.OnAdShownDelegate)delegate
+				this.stream = Observable.FromEvent<AdinCubeRewardedEventManager.OnAdShownDelegate>(((Action action) => delegate
 				{
 					action();
-				}), (Action<AdinCubeRewardedEventManager.OnAdShownDelegate>)delegate(AdinCubeRewardedEventManager.OnAdShownDelegate action)
+				}), delegate(AdinCubeRewardedEventManager.OnAdShownDelegate action)
 				{
 					AdinCubeRewardedEventManager.OnAdShown += action;
-				}, (Action<AdinCubeRewardedEventManager.OnAdShownDelegate>)delegate(AdinCubeRewardedEventManager.OnAdShownDelegate action)
+				}, delegate(AdinCubeRewardedEventManager.OnAdShownDelegate action)
 				{
 					AdinCubeRewardedEventManager.OnAdShown -= action;
 				});
