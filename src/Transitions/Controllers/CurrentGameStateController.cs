@@ -27,7 +27,7 @@ namespace Transitions.Controllers
         [Inject(Id = "GameAnimator")] private GameAnimatorDispatcher gameAnimatorRoot;
         [Inject] private IGameCompletedStream<TLevelConfigData, TLevelResultData> gameCompletedStream;
         [Inject] private IWantToDisplayMenuStream wantToDisplayMenuStream;
-        [Inject] private IInGameToLevelMenuStream inGameToLevelMenuSteam;
+        [Inject] private IInGameToLevelMenuStream inGameToLevelMenuStream;
         [Inject] private IWantToPlayGameStream<TLevelConfigData> wantToPlayGameStream;
         [Inject] private ISelectedLevelFromMenuStream<TLevelConfigData, TLevelSaveData> selectedLevelFromMenuStream;
         [Inject] private IWantBackFromInGameStream wantBackFromInGameStream;
@@ -86,7 +86,7 @@ namespace Transitions.Controllers
                     levelMenuAnimationRoot, GameState.SplashEnter, splashAnimationRoot, GameState.SplashReady))
                 .Merge(GetExitAndEnterAnimationStates(selectedLevelFromMenuStream, GameState.LevelMenuExit,
                     levelMenuAnimationRoot, GameState.InGameEnter, inGameAnimationRoot, GameState.InGameReady))
-                .Merge(GetExitAndEnterAnimationStates(inGameToLevelMenuSteam, GameState.InGameExit,
+                .Merge(GetExitAndEnterAnimationStates(inGameToLevelMenuStream, GameState.InGameExit,
                     inGameAnimationRoot, GameState.LevelMenuEnter, levelMenuAnimationRoot, GameState.LevelMenuReady))
                 .Merge(gameCompletedStream.Select(_ => gameAnimatorRoot.BaseLayerLoseShownEnterSubject
                     .Merge(gameAnimatorRoot.BaseLayerWin1StarShownEnterSubject)

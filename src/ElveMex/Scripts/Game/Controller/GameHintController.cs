@@ -15,7 +15,7 @@ namespace ElveMex.Scripts.Game.Controller
         [Inject] private ICurrentPlayingLevelStream<LevelConfigData> currentPlayingLevelStream;
         [Inject] private IGameConfigurationProperty<LevelConfigData> gameConfiguration;
         [Inject] private IWantToPlayNextLevelStream<LevelConfigData> wantToPlayNextLevelStream;
-        [Inject] private IInGameToLevelMenuStream inGameToLevelMenuSteam;
+        [Inject] private IInGameToLevelMenuStream inGameToLevelMenuStream;
         [Inject] private IWantBackFromInGameStream wantBackFromInGameStream;
         
         [Inject(Id = "HintRoot")] private HintScript hintScript;
@@ -29,7 +29,7 @@ namespace ElveMex.Scripts.Game.Controller
                 .Subscribe()
                 .AddTo(Disposable);
             wantBackFromInGameStream.Subscribe(_ => ResetHint()).AddTo(Disposable);
-            inGameToLevelMenuSteam.Subscribe(_ => ResetHint()).AddTo(Disposable);
+            inGameToLevelMenuStream.Subscribe(_ => ResetHint()).AddTo(Disposable);
             wantToPlayNextLevelStream.Subscribe(_ => ResetHint()).AddTo(Disposable);
         }
 

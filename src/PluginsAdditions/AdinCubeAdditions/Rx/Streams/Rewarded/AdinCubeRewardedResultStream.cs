@@ -30,28 +30,28 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Streams.Rewarded
 		{
 			if (this.stream == null)
 			{
-				IConnectableObservable<AdinCubeRewardedResult<TSourceInfo>> publish = Observable.Publish<AdinCubeRewardedResult<TSourceInfo>>(Observable.Switch<AdinCubeRewardedResult<TSourceInfo>>(Observable.Select<TSourceInfo, IObservable<AdinCubeRewardedResult<TSourceInfo>>>(this.wantToShowRewardedStream, ((TSourceInfo sourceInfo) => (Application.internetReachability == NetworkReachability.NotReachable) ? Observable.Delay<AdinCubeRewardedResult<TSourceInfo>>(Observable.Return<AdinCubeRewardedResult<TSourceInfo>>(new AdinCubeRewardedResult<TSourceInfo>
+				IConnectableObservable<AdinCubeRewardedResult<TSourceInfo>> publish = Observable.Publish<AdinCubeRewardedResult<TSourceInfo>>(Observable.Switch<AdinCubeRewardedResult<TSourceInfo>>(Observable.Select<TSourceInfo, IObservable<AdinCubeRewardedResult<TSourceInfo>>>(this.wantToShowRewardedStream, (TSourceInfo sourceInfo) => (Application.internetReachability == NetworkReachability.NotReachable) ? Observable.Delay<AdinCubeRewardedResult<TSourceInfo>>(Observable.Return<AdinCubeRewardedResult<TSourceInfo>>(new AdinCubeRewardedResult<TSourceInfo>
 				{
 					ResultType = AdinCubeRewardedResultType.Error,
 					SourceInfo = sourceInfo
 				}), TimeSpan.FromSeconds(1.0)) : Observable.First<AdinCubeRewardedResult<TSourceInfo>>(Observable.Merge<AdinCubeRewardedResult<TSourceInfo>>(new IObservable<AdinCubeRewardedResult<TSourceInfo>>[3]
 				{
-					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(this.rewardedCompletedStream, ((Unit _) => new AdinCubeRewardedResult<TSourceInfo>
+					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(this.rewardedCompletedStream, (Unit _) => new AdinCubeRewardedResult<TSourceInfo>
 					{
 						ResultType = AdinCubeRewardedResultType.Completed,
 						SourceInfo = sourceInfo
-					})),
-					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(Observable.AsUnitObservable<string>(this.rewardedErrorStream), ((Unit _) => new AdinCubeRewardedResult<TSourceInfo>
+					}),
+					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(Observable.AsUnitObservable<string>(this.rewardedErrorStream), (Unit _) => new AdinCubeRewardedResult<TSourceInfo>
 					{
 						ResultType = AdinCubeRewardedResultType.Error,
 						SourceInfo = sourceInfo
-					})),
-					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(Observable.Delay<Unit>(this.rewardedHiddenStream, TimeSpan.FromSeconds(2.0)), ((Unit _) => new AdinCubeRewardedResult<TSourceInfo>
+					}),
+					Observable.Select<Unit, AdinCubeRewardedResult<TSourceInfo>>(Observable.Delay<Unit>(this.rewardedHiddenStream, TimeSpan.FromSeconds(2.0)), (Unit _) => new AdinCubeRewardedResult<TSourceInfo>
 					{
 						ResultType = AdinCubeRewardedResultType.Skipped,
 						SourceInfo = sourceInfo
-					}))
-				}))))));
+					})
+				})))));
 				this.stream = Observable.RefCount<AdinCubeRewardedResult<TSourceInfo>>(publish);
 			}
 			return this.stream.Subscribe(observer);

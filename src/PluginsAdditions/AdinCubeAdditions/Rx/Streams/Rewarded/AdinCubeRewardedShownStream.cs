@@ -14,10 +14,10 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Streams.Rewarded
 		{
 			if (this.stream == null)
 			{
-				this.stream = Observable.FromEvent<AdinCubeRewardedEventManager.OnAdShownDelegate>(((Action action) => delegate
+				this.stream = Observable.FromEvent<AdinCubeRewardedEventManager.OnAdShownDelegate>((Action action) => delegate
 				{
 					action();
-				}), delegate(AdinCubeRewardedEventManager.OnAdShownDelegate action)
+				}, delegate(AdinCubeRewardedEventManager.OnAdShownDelegate action)
 				{
 					AdinCubeRewardedEventManager.OnAdShown += action;
 				}, delegate(AdinCubeRewardedEventManager.OnAdShownDelegate action)

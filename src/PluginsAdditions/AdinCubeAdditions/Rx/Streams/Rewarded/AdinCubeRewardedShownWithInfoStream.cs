@@ -22,7 +22,7 @@ namespace PluginsAdditions.AdinCubeAdditions.Rx.Streams.Rewarded
 		{
 			if (this.stream == null)
 			{
-				IConnectableObservable<TSourceInfo> publish = Observable.Publish<TSourceInfo>(Observable.Switch<TSourceInfo>(Observable.Select<TSourceInfo, IObservable<TSourceInfo>>(this.wantToShowRewardedStream, ((TSourceInfo sourceInfo) => Observable.First<TSourceInfo>(Observable.Select<Unit, TSourceInfo>(this.adinCubeRewardedShownStream, ((Unit _) => sourceInfo)))))));
+				IConnectableObservable<TSourceInfo> publish = Observable.Publish<TSourceInfo>(Observable.Switch<TSourceInfo>(Observable.Select<TSourceInfo, IObservable<TSourceInfo>>(this.wantToShowRewardedStream, (TSourceInfo sourceInfo) => Observable.First<TSourceInfo>(Observable.Select<Unit, TSourceInfo>(this.adinCubeRewardedShownStream, (Unit _) => sourceInfo)))));
 				this.stream = publish;
 				this.disposable.Add(publish.Connect());
 			}
