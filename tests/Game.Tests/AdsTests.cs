@@ -16,7 +16,7 @@ namespace Game.Tests
     // Jobs 14 to 16: a hint bought with a rewarded ad, the rewarded ad's readiness, the banner.
     public class AdsTests : IDisposable
     {
-        private readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string data = TestPaths.NewDataDir();
         private GameHost game;
 
         public void Dispose()

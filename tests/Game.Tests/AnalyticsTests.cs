@@ -22,7 +22,7 @@ namespace Game.Tests
     {
         private const string GamesKey = "adjust_total_game_started_count";
         private const string AdsKey = "adjust_total_full_screen_reward_count";
-        private readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string data = TestPaths.NewDataDir();
         private readonly string identifier = Application.identifier;
         private readonly string version = Application.version;
         private GameHost game;

@@ -17,7 +17,7 @@ namespace Game.Tests
     // Jobs 7 to 9: the level menu drawn from the save, scrolling, picking a level, going back and quitting.
     public class LevelMenuTests : IDisposable
     {
-        private readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string data = TestPaths.NewDataDir();
         private GameHost game;
 
         public void Dispose()

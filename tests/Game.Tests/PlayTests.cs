@@ -18,7 +18,7 @@ namespace Game.Tests
     // With SpeedPercent 25 the line reaches the middle of the shape after a 2 s hold (level 1: 50 %).
     public class PlayTests : IDisposable
     {
-        private readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string data = TestPaths.NewDataDir();
         private GameHost game;
 
         public void Dispose()

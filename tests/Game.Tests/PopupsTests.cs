@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using Ad.Entities;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -16,7 +15,7 @@ namespace Game.Tests
     // contact help; the popup texts from the localization file.
     public class PopupsTests : IDisposable
     {
-        private readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string data = TestPaths.NewDataDir();
         private GameHost game;
 
         public void Dispose()

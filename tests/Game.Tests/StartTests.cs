@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Ad.Entities;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Host;
@@ -11,7 +10,7 @@ namespace Game.Tests
     // Jobs 1 and 2: the plugin chain ends in the splash; the GDPR choice is asked once and kept.
     public class StartTests : IDisposable
     {
-        private readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string data = TestPaths.NewDataDir();
         private GameHost game;
 
         public void Dispose()

@@ -13,7 +13,10 @@ namespace Game.Tests
         public static void Apply()
         {
             Application.streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-            Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Application.persistentDataPath = NewDataDir();
         }
+
+        // A data dir of its own for each test's save and preferences.
+        public static string NewDataDir() => Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
     }
 }
